@@ -7,33 +7,8 @@ using Microsoft.Xna.Framework.Content;
 
 namespace DungeonDeeper
 {
-    public class Deeper : Game
+    public partial class Deeper : Game
     {
-        public static GameTime gameTime;
-        public static Int32 level;
-        public static Int32 heroQuad;
-        private bool[] mapRoomVisible;                  //stores locations of discovered rooms
-        private GameObjectInit ourHero;                 //This is our cute little hero!
-        private PotionInit[] gamePotion;                //potions in use in current game
-        private PotionInit[] mapPotion;                 //maximum of 5 potions per level of play
-        private ScrollInit[] gameScroll;                //scrolls in use in current game
-        private ScrollInit[] mapScroll;                 //maximum of 5 scrolls per level of play
-        private RingInit[] gameRing;                    //rings in use in current game
-        private RingInit[] mapRing;                     //maximum of 5 rings per level of play
-        private WandInit[] gameWand;                    //wands in use in current game
-        private WandInit[] mapWand;                     //maximum of 5 wands per level of play
-        private WeaponInit[] mapWeapon;                 //maximum of 5 melee weapons per level of play
-        private ArmourInit[] mapArmour;                 //maximum of 5 armour per level of play
-        private ChestInit[] mapChest;                   //maximum of 5 chests per level of play
-        private char[,] gameGrid;                       //holds a map of all objects in game(traps, possible enemy locations, etc)
-        private Int32[,] FOWGrid;                       //stores game map for FOW
-        private Int32 maxItemByType;                    //maximum of 5 weapons, armour, potions, wands, rings, scrolls, chests
-        private Int32 maxPotionTypesinWorld;            //all potions used in game
-        private Int32 maxScrollTypesinWorld;            //all scorlls used in game
-        private Int32 maxRingTypesinWorld;              //all rings used in game
-        private Int32 maxWandTypesinWorld;              //all wands used in game
-        public static Random random;                    //stores random number ans string results for adding treasure to map
-
         //Create treasure caches
         private void CreateTreasure(GameTime gameTime, Vector2 treasureLoc, Int32 treasureType)
         {

@@ -63,6 +63,7 @@ namespace DungeonDeeper
         public static int confusionFrame = 0;
         public static float confusionTimer = 0f;
         public static Microsoft.Xna.Framework.Graphics.SpriteFont font;
+        public static SpecialEffects.RubbleObject[] Rubble;
         RoomRect[] mapRooms;
         bool[] mapRoomVisible;
         MapPieces stoneTheme;
@@ -544,6 +545,7 @@ namespace DungeonDeeper
             }
             Microsoft.Xna.Framework.Input.GamePadState currentGamePadState
                 = Microsoft.Xna.Framework.Input.GamePad.GetState(controllingPlayer);
+            keyboardState = Microsoft.Xna.Framework.Input.Keyboard.GetState();
             demoMode = Microsoft.Xna.Framework.GamerServices.Guide.IsTrialMode;
 
             storageTimer += gameTime.ElapsedGameTime.Milliseconds;
@@ -703,6 +705,7 @@ namespace DungeonDeeper
                 this.loadGameRequested = false;
             }
             this.previousGamePadState = currentGamePadState;
+            this.previousKeyboardState = keyboardState;
             base.Update(gameTime);
         }
     }

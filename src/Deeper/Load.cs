@@ -10,7 +10,7 @@ using System.IO;
 using Microsoft.Xna.Framework.Media;
 namespace DungeonDeeper
 {
-    public class Deeper : Microsoft.Xna.Framework.Game
+    public partial class Deeper : Microsoft.Xna.Framework.Game
     {
         private void LoadtheGame(GameTime gameTime, int saveSlot)
         {

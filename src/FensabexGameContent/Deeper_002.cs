@@ -19,12 +19,12 @@ namespace DungeonDeeper
         {
             try
             {
-                if (this.device != null && this.device.IsConnected)
+                if (Deeper.device != null && Deeper.device.IsConnected)
                 {
                     StorageContainer storageContainer = null;
-                    System.IAsyncResult asyncResult = this.device.BeginOpenContainer("Denizen Player", null, null);
+                    System.IAsyncResult asyncResult = Deeper.device.BeginOpenContainer("Denizen Player", null, null);
                     asyncResult.AsyncWaitHandle.WaitOne();
-                    storageContainer = this.device.EndOpenContainer(asyncResult);
+                    storageContainer = Deeper.device.EndOpenContainer(asyncResult);
                     asyncResult.AsyncWaitHandle.Close();
                     string filename = string.Format("..//Save" + saveSlot + ".DAT", new object[0]);
                     if (storageContainer.FileExists(filename))
@@ -37,16 +37,16 @@ namespace DungeonDeeper
                         try
                         {
                             streamWriter.WriteLine(this.ourHero.obj_name);
-                            streamWriter.WriteLine(this.heroGold);
-                            streamWriter.WriteLine(this.level);
-                            streamWriter.WriteLine(this.heroLevel);
+                            streamWriter.WriteLine(Deeper.heroGold);
+                            streamWriter.WriteLine(Deeper.level);
+                            streamWriter.WriteLine(Deeper.heroLevel);
                             streamWriter.WriteLine(this.option.opt_playasNatare);
                             streamWriter.WriteLine(this.ourHero.obj_Weapon.wpn_name);
                             streamWriter.WriteLine(this.ourHero.obj_Armour.arm_name);
                             streamWriter.WriteLine(this.ourHero.obj_strength);
-                            streamWriter.WriteLine(this.maxStrength);
+                            streamWriter.WriteLine(Deeper.maxStrength);
                             streamWriter.WriteLine(this.ourHero.obj_health);
-                            streamWriter.WriteLine(this.maxHitPoints);
+                            streamWriter.WriteLine(Deeper.maxHitPoints);
                             streamWriter.WriteLine(this.moves);
                             streamWriter.WriteLine(this.curMoves);
                             streamWriter.WriteLine(this.cheater);
@@ -55,8 +55,8 @@ namespace DungeonDeeper
                             streamWriter.WriteLine(this.exitGrid.X.ToString(CultureInfo.InvariantCulture));
                             streamWriter.WriteLine(this.exitGrid.Y.ToString(CultureInfo.InvariantCulture));
                             streamWriter.WriteLine(this.themeStyle);
-                            streamWriter.WriteLine(this.lastLevelUp);
-                            streamWriter.WriteLine(this.nextLevelUp);
+                            streamWriter.WriteLine(Deeper.lastLevelUp);
+                            streamWriter.WriteLine(Deeper.nextLevelUp);
                             streamWriter.WriteLine(this.ourHero.obj_position.X.ToString(CultureInfo.InvariantCulture));
                             streamWriter.WriteLine(this.ourHero.obj_position.Y.ToString(CultureInfo.InvariantCulture));
                             streamWriter.WriteLine(this.ourHero.obj_experience);
@@ -164,7 +164,7 @@ namespace DungeonDeeper
                             streamWriter.WriteLine(this.moves);
                             streamWriter.WriteLine(this.monsterLove);
                             streamWriter.WriteLine(this.magicLove);
-                            streamWriter.WriteLine(this.identify);
+                            streamWriter.WriteLine(Deeper.identify);
                             streamWriter.WriteLine(this.grabDirection);
                             for (int i = 0; i < this.maxItemByType; i++)
                             {
@@ -379,19 +379,19 @@ namespace DungeonDeeper
                     }
                     storageContainer.Dispose();
                     this.buildMap = 0;
-                    this.menuLine = 1;
-                    this.gameState = 1;
+                    Deeper.menuLine = 1;
+                    Deeper.gameState = 1;
                 }
                 else
                 {
                     this.UpdateSliderMessage(gameTime, "Save Failed!", "Storage Device", "not ready.", Microsoft.Xna.Framework.Color.Red, 1f, false);
-                    this.gameState = 3;
+                    Deeper.gameState = 3;
                 }
             }
             catch
             {
                 this.UpdateSliderMessage(gameTime, "Save Failed!", "Storage Device", "not ready.", Microsoft.Xna.Framework.Color.Red, 1f, false);
-                this.gameState = 3;
+                Deeper.gameState = 3;
             }
         }
 	}

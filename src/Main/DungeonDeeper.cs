@@ -5,13 +5,8 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Storage;
-using RuneSprache;
 using DungeonDeeper.HUD;
-#if WINDOWS_PHONE
-using Microsoft.Phone.Tasks;
-#endif
 
 namespace DungeonDeeper
 {

@@ -6,7 +6,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
-namespace TaldaBex
+namespace DungeonDeeper
 {
     class Sound
     {
@@ -59,6 +59,10 @@ namespace TaldaBex
         public static SoundEffect enchant;
         public static SoundEffect healing;
         public static SoundEffect earthQuake;
+        public static SoundEffect sphereNoise;
+        public static SoundEffect goblinLaugh;
+        public static SoundEffect goblinMove;
+        public static SoundEffect snakeSpawn;
 
         public static void InitializeSounds()
         {
@@ -112,6 +116,10 @@ namespace TaldaBex
             fireSkeletonSpawn = Deeper.content.Load<SoundEffect>("sounds\\monster\\Fire Skeleton Spawn");
             ghoulSpawn = Deeper.content.Load<SoundEffect>("sounds\\monster\\Ghoul Spawn");
             earthElementalSpawn = Deeper.content.Load<SoundEffect>("sounds\\monster\\Earth Elemental Spawn");
+            sphereNoise = Deeper.content.Load<SoundEffect>("sounds\\effect\\Sphere");
+            goblinLaugh = Deeper.content.Load<SoundEffect>("sounds\\monster\\Goblin Laugh");
+            goblinMove = Deeper.content.Load<SoundEffect>("sounds\\monster\\Goblin Move");
+            snakeSpawn = Deeper.content.Load<SoundEffect>("sounds\\monster\\Snake Spawn");
         }
     }
 }

@@ -6,13 +6,14 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
-namespace TaldaBex
+namespace DungeonDeeper
 {
     public class Tutorial
     {
         public bool showMovement;           //show arrow keys as they won't know
         public bool showWeapon;             //show hint arrows as they won't know they get a weapon or need to pick up again
         public bool showArmour;             //show hint arrows as they won't know they get armour or need to pick up armour
+        public bool showProjectile;         //show how to ready and fire a ranged weapon
         public bool showPotionorScroll;     //show hint arrows as they won't know they get a potion or scroll or need to pick up again
         public bool showMap;                //Show them once they move they pressed this
         public bool showSearch;             //show after they have used all the other options, explain how it works

@@ -12,57 +12,6 @@ namespace DungeonDeeper
 {
     public partial class Deeper : Microsoft.Xna.Framework.Game
     {
-        public static GameTime gameTime;
-
-       public static int level;
-
-       public static int heroQuad;
-
-       public static int gameState;
-
-       KeyboardState keyboardState;
-
-       bool autoPlay;
-
-    GameObjectInit ourHero;
-
-    GameObjectInit[] monsters;                                      
-
-    PotionInit[] invPotion;
-
-    ScrollInit[] invScroll;
-
-    WandInit[] invWand;
-
-    WeaponInit[] invWeapon;
-
-    int buildMap;
-
-    public static int menuLine;
-
-    int mapHeight;
-
-    int mapWidth;
-
-    int buttonAAction;
-
-    char[,] gameGrid;
-
-    string menuDirection;
-
-    Vector2 exitGrid;
-
-    KeyboardState previousKeyboardState;
-
-    bool goingHorizontal;
-
-    string lastDirection;
-
-
-    int maxItemByType;
-
-    public static Random random;
-
         private void FlipMap(GameTime gameTime)
         {
             char[,] newGrid = new char[mapWidth, mapHeight];

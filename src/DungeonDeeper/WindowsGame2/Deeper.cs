@@ -7,12 +7,9 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Storage;
 
-using DungeonDeeper.Graphics;
 using DungeonDeeper.HUD;
-using Animation = DungeonDeeper.Graphics.Animation;
 #endregion
 
 namespace DungeonDeeper
@@ -336,7 +333,7 @@ namespace DungeonDeeper
                         option.opt_achieve7 = true;
                         OnScreenMessage.StartMessage("Award Unlocked: \"We have a winner!\" endless mode unlocked", "High");
                         OnScreenHelp.StartHelpMessage("We have a", "winner!", '¢', true, true);
-                        Deeper.OptionSave(gameTime, Deeper.device);
+                        OptionSave(gameTime, Deeper.device);
                     }
                     if (option.opt_playasNatare) gameState = 85; else gameState = 80; //winner winner no cow dinner!
                 }

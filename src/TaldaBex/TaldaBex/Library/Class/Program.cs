@@ -1,4 +1,4 @@
-namespace TaldaBex
+namespace DungeonDeeper
 {
     /// <summary>
     /// The main class

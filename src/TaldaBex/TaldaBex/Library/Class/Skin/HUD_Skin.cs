@@ -1,7 +1,7 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
-namespace TaldaBex.HUD
+namespace DungeonDeeper.HUD
 {
     class HUD_Skin
     {
