@@ -56,7 +56,7 @@ namespace DungeonDeeper
             spriteBatch.Draw(Texture.backGroundFOW, totalScreen, Color.White);
             if (level == 0 || (buildMap == 0 && level == 1))//tutorial
             {
-                DrawtheMap(gameTime, new Vector2(gameWidth * 0.1f, gameHeight * 0.1f), blockWidth, blockHeight, gridStartWidth, gridStartHeight, false, false);
+                DrawtheMap(gameTime, new Vector2(MathHelper.Max(ourHero.obj_position.X - 12, 0), MathHelper.Max(ourHero.obj_position.Y - 7, 0)), blockWidth, blockHeight, gridStartWidth, gridStartHeight, false, false);
                 if (tutorial.hasSearched == false)
                 {
                     spriteBatch.Draw(Texture.preTutorial, new Rectangle((int)(0.1f * gameWidth), (int)(0.1f * gameHeight), (int)(0.8f * gameWidth), (int)(0.8f * gameHeight)), Color.White);

@@ -486,7 +486,6 @@ namespace DungeonDeeper
                 if (mapRing[i].rng_alive == false && !g)
                 {
                     dropRing.rng_alive = false;
-                    dropRing.rng_type = 0;
                     mapRing[i].rng_sprite = dropRing.rng_sprite;
                     mapRing[i].rng_type = dropRing.rng_type;
                     mapRing[i].rng_cursed = dropRing.rng_cursed;
@@ -495,6 +494,7 @@ namespace DungeonDeeper
                     mapRing[i].rng_known = dropRing.rng_known;
                     mapRing[i].rng_alive = true;
                     mapRing[i].rng_position = ringPosition;
+                    dropRing.rng_type = 0;
                     g = true;
                     grabIt = false;
                     if (dropRing.rng_known)
@@ -697,7 +697,6 @@ namespace DungeonDeeper
                 if (mapArmour[i].arm_alive == false && !g)
                 {
                     dropArmour.arm_alive = false;
-                    dropArmour.arm_type = 0;
                     mapArmour[i].arm_known = dropArmour.arm_known;
                     mapArmour[i].arm_cursed = dropArmour.arm_cursed;
                     mapArmour[i].arm_type = dropArmour.arm_type;
@@ -707,6 +706,7 @@ namespace DungeonDeeper
                     mapArmour[i].arm_alive = true;
                     mapArmour[i].arm_sprite = dropArmour.arm_sprite;
                     mapArmour[i].arm_position = armourPosition;
+                    dropArmour.arm_type = 0;
                     g = true;
                     grabIt = false;
                     ticker = "You dropped the " + dropArmour.arm_name + ".";

@@ -151,7 +151,7 @@ namespace DungeonDeeper
                             case "Easy":
                                 option.opt_dificulty = "Normal";
                                 option.opt_Hits = 18;
-                                option.opt_Strength = 15;
+                                option.opt_Strength = 14;
                                 break;
                             case "Normal":
                                 option.opt_dificulty = "Hard";
@@ -161,7 +161,7 @@ namespace DungeonDeeper
                             case "Hard":
                                 option.opt_dificulty = "Easy";
                                 option.opt_Hits = 25;
-                                option.opt_Strength = 14;
+                                option.opt_Strength = 15;
                                 break;
                         }
                     }
