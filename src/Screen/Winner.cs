@@ -132,6 +132,8 @@ namespace DungeonDeeper
                 moves = 0;
 
                 lastScore.deathNote = ourHero.obj_name + " saved the world with the Sphere of Souls and " + heroGold + " gold.";
+                lastScore.deathGold = heroGold;
+                lastScore.deathLevel = level;
 
 
 
@@ -414,6 +416,8 @@ namespace DungeonDeeper
                 moves = 0;
 
                 lastScore.deathNote = ourHero.obj_name + " will guard the Sphere of Souls and " + heroGold + " gold forever.";
+                lastScore.deathGold = heroGold;
+                lastScore.deathLevel = level;
 
 
 
