@@ -135,6 +135,7 @@ namespace DungeonDeeper
                         currentBG = option.opt_skin;
                         HUD.HUD_Skin.LoadContent("SS_" + currentBG);
                         MediaPlayer.Volume = option.opt_musicVolume * 0.5f;
+                        showEnemyHP = option.opt_showEnemyHealth;
 
                         if (option.opt_playasNatare == true)
                         {
