@@ -485,7 +485,9 @@ namespace DungeonDeeper
 
             //Exit to Help Menu
             if (GamePad.GetState(controllingPlayer).Buttons.Back == ButtonState.Pressed &&
-                previousGamePadState.Buttons.Back != ButtonState.Pressed)
+                previousGamePadState.Buttons.Back != ButtonState.Pressed ||
+                (keyboardState.IsKeyDown(Keys.Escape) && previousKeyboardState.IsKeyUp(Keys.Escape)) ||
+                (keyboardState.IsKeyDown(Keys.Space) && previousKeyboardState.IsKeyUp(Keys.Space)))
             {
                 if (gameState == 4) showHelp = false;
             }
