@@ -44,7 +44,7 @@ namespace DungeonDeeper.Tests
                 Assert.Equal(run.Get<OptionSet>("option").opt_Hits, hero.obj_health);
                 Assert.Equal("fist", hero.obj_Weapon.wpn_name);
                 Assert.Equal("Bad Rabbit", Monsters(run)[0].obj_name);
-                Assert.Equal("The Tale of Natare", run.Get<ScrollInit[]>("gameScroll")[0].scr_name);
+                Assert.Equal(10, run.Get<PotionInit[]>("gamePotion").Select(p => p.ptn_color).Distinct().Count());
 
                 MapPieces theme = run.Get<MapPieces>("currentTheme");
                 theme.GameFloorRoom = Solid(run);
@@ -59,6 +59,12 @@ namespace DungeonDeeper.Tests
             {
                 Begin(run);
                 ToTutorial(run);
+                WeaponInit sword = run.Get<WeaponInit[]>("mapWeapon")[0];
+                WalkTo(run, sword.wpn_position);
+                run.Press(Keys.D1);
+                Assert.False(sword.wpn_alive);
+                Assert.Equal(sword.wpn_name, run.Get<WeaponInit[]>("invWeapon")[0].wpn_name);
+
                 WalkTo(run, new Vector2(11, 4));
                 Settle(run);
                 Hold(run, Keys.Up);
@@ -103,9 +109,8 @@ namespace DungeonDeeper.Tests
                 foreach (RingInit p in run.Get<RingInit[]>("mapRing")) if (p.rng_alive) items.Add(p.rng_position);
                 foreach (WandInit p in run.Get<WandInit[]>("mapWand")) if (p.wnd_alive) items.Add(p.wnd_position);
                 foreach (ChestInit p in run.Get<ChestInit[]>("mapChest")) if (p.chest_alive) items.Add(p.chest_position);
-                foreach (char tile in grid) if (tile == 'G') items.Add(Vector2.Zero);
-                Assert.True(items.Count >= 5, items.Count + " treasures");
-                Assert.All(items, at => Assert.True(at == Vector2.Zero || Open(At(grid, at))));
+                Assert.True(items.Count + grid.Cast<char>().Count(tile => tile == 'G') >= 5, "treasure");
+                Assert.All(items, at => Assert.True(Open(At(grid, at))));
                 Assert.Contains(run.Get<ScrollInit[]>("mapScroll"), s => s.scr_alive && s.scr_name == "The Tale of Natare");
                 int[,] fog = run.Get<int[,]>("FOWGrid");
                 Assert.Equal(1, At(fog, Hero(run).obj_position));
@@ -238,12 +243,13 @@ namespace DungeonDeeper.Tests
             {
                 Begin(run);
                 run.Press(Keys.Enter);
+                HUD.HUD_Skin.InvMapFrame = Solid(run);
+                run.Press(Keys.M);
+                Assert.True(Painted(run) > 0, "the minimap is shown");
+                run.Press(Keys.M);
+                Assert.Equal(0, Painted(run));
                 HUD.HUD_Skin.StatWindow = Solid(run);
                 Assert.True(Painted(run) > 0, "the hero's stats are drawn");
-                run.Press(Keys.M);
-                Assert.True(run.Get<bool>("miniMapVisable"));
-                run.Press(Keys.M);
-                Assert.False(run.Get<bool>("miniMapVisable"));
 
                 run.Press(Keys.Escape);
                 Assert.Equal(15, GameRun.GameState);
