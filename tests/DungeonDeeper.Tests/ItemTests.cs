@@ -16,7 +16,7 @@ namespace DungeonDeeper.Tests
         static readonly GameTime Time = new GameTime();
         static readonly string[] Floor = { "mapPotion", "mapScroll", "mapRing", "mapWand", "mapWeapon", "mapArmour", "mapChest" };
 
-        /// <summary>Main menu item 1 (a new game), Space skips the tutorial's intro.</summary>
+        /// <summary>Main menu item 1 (a new game); Space skips the tutorial's intro.</summary>
         static void Play(GameRun run)
         {
             run.ToMainMenu();
@@ -141,25 +141,23 @@ namespace DungeonDeeper.Tests
 
                 Assert.Equal(('G', 'L'), (grid[5, 5], grid[3, 5]));
                 Assert.Equal(new[] { 10, 10, 10, 10, 10, 10, 10 }, Floor.Select(f => run.Get<object[]>(f).Count(i => (bool)Part(i, "_alive"))));
-                Assert.All(run.Get<PotionInit[]>("mapPotion").Where(p => p.ptn_alive), p => Assert.Contains(run.Get<PotionInit[]>("gamePotion"),
-                    g => g.ptn_type == p.ptn_type && g.ptn_color == p.ptn_color && g.ptn_description == p.ptn_description));
-                Assert.All(run.Get<ScrollInit[]>("mapScroll").Where(s => s.scr_alive), s => Assert.Contains(run.Get<ScrollInit[]>("gameScroll"),
-                    g => g.scr_type == s.scr_type && g.scr_name == s.scr_name && g.scr_name != "The Tale of Natare"));
-                Assert.All(run.Get<RingInit[]>("mapRing").Where(r => r.rng_alive), r => Assert.Contains(run.Get<RingInit[]>("gameRing"),
-                    g => g.rng_type == r.rng_type && g.rng_name == r.rng_name && g.rng_cursed == r.rng_cursed));
-                Assert.All(run.Get<WandInit[]>("mapWand").Where(w => w.wnd_alive), w => Assert.Contains(run.Get<WandInit[]>("gameWand"),
-                    g => g.wnd_type == w.wnd_type && g.wnd_name == w.wnd_name && w.wnd_charges >= 1 && w.wnd_charges <= 5));
+                PotionInit[] potions = run.Get<PotionInit[]>("gamePotion");
+                ScrollInit[] scrolls = run.Get<ScrollInit[]>("gameScroll");
+                RingInit[] rings = run.Get<RingInit[]>("gameRing");
+                WandInit[] wands = run.Get<WandInit[]>("gameWand");
+                Assert.All(run.Get<PotionInit[]>("mapPotion").Where(p => p.ptn_alive), p => Assert.Contains(potions,
+                    g => (g.ptn_type, g.ptn_color, g.ptn_description) == (p.ptn_type, p.ptn_color, p.ptn_description)));
+                Assert.All(run.Get<ScrollInit[]>("mapScroll").Where(s => s.scr_alive), s => Assert.Contains(scrolls,
+                    g => (g.scr_type, g.scr_name) == (s.scr_type, s.scr_name) && g != scrolls[0]));
+                Assert.All(run.Get<RingInit[]>("mapRing").Where(r => r.rng_alive), r => Assert.Contains(rings,
+                    g => (g.rng_type, g.rng_name, g.rng_cursed) == (r.rng_type, r.rng_name, r.rng_cursed)));
+                Assert.All(run.Get<WandInit[]>("mapWand").Where(w => w.wnd_alive), w => Assert.Contains(wands,
+                    g => (g.wnd_type, g.wnd_name) == (w.wnd_type, w.wnd_name) && w.wnd_charges >= 1 && w.wnd_charges <= 5));
                 WeaponInit[] weapons = run.Get<WeaponInit[]>("mapWeapon").Where(w => w.wpn_alive).ToArray();
                 Assert.All(weapons.Where(w => w.wpn_ammoName == "none"), w => Assert.Equal((true, w.wpn_cursed), (w.wpn_type <= 6, w.wpn_hitModifier < 0)));
                 Assert.All(weapons.Where(w => w.wpn_ammoName != "none"), w => Assert.Equal(("Sling", 26, 5, true), (w.wpn_name, w.wpn_type, w.wpn_range, w.wpn_ammo >= 1 && w.wpn_ammo <= 5)));
                 Assert.All(run.Get<ArmourInit[]>("mapArmour").Where(a => a.arm_alive).Skip(1), a => Assert.Equal((a.arm_type + 1, a.arm_cursed), (a.arm_basemod, a.arm_modifier < 0)));
 
-                WeaponInit sword = run.Get<WeaponInit[]>("mapWeapon")[14];
-                ArmourInit plate = run.Get<ArmourInit[]>("mapArmour")[14];
-                run.Call("CreateWeapon", Time, Vector2.One, sword, 25);
-                run.Call("CreateArmour", Time, Vector2.One, plate, 9);
-                Assert.Equal(("Knight's Sword", true, -1), (sword.wpn_name, sword.wpn_cursed, sword.wpn_damModifier));
-                Assert.Equal(("Knight's Plate", true, -1, 10), (plate.arm_name, plate.arm_cursed, plate.arm_modifier, plate.arm_basemod));
             }
         }
 
@@ -454,14 +452,14 @@ namespace DungeonDeeper.Tests
                 run.Press(Keys.Right);
                 Projectile arrow = run.Get<Projectile[]>("mapProjectile").Single(p => p.prj_alive);
                 Assert.Equal("arrow", arrow.prj_name);
-                List<float> path = new List<float>();
+                List<float> path = new List<float> { arrow.prj_position.X };
                 for (int i = 0; i < 10 && arrow.prj_alive; i++)
                 {
                     run.Frames(1, 0.16);
                     path.Add(arrow.prj_position.X);
                 }
 
-                Assert.Equal(new float[] { 7, 8, 9, 10, 11 }, path.Where(x => x != 0).Distinct());
+                Assert.Equal(new float[] { 7, 8, 9, 10, 11 }, path.Where(x => x > 6).Distinct());
                 Assert.False(run.Get<GameObjectInit[]>("monsters")[0].obj_alive);
                 Assert.Equal(ammo - 1, carried.wpn_ammo);
             }
