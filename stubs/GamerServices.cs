@@ -46,11 +46,6 @@ namespace Microsoft.Xna.Framework.GamerServices
             if (gamers[(int)index] == null)
                 gamers[(int)index] = new SignedInGamer { Gamertag = Environment.UserName };
         }
-
-        internal void SignOut(PlayerIndex index)
-        {
-            gamers[(int)index] = null;
-        }
     }
 
     public static class Guide

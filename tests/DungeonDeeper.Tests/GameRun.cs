@@ -28,8 +28,7 @@ namespace DungeonDeeper.Tests
             Environment.SetEnvironmentVariable("DUNGEON_DEEPER_STORAGE", Storage);
             Directory.SetCurrentDirectory(AppContext.BaseDirectory);
             ResetStatics();
-            for (PlayerIndex i = PlayerIndex.One; i <= PlayerIndex.Four; i++)
-                Gamer.SignedInGamers.SignOut(i);
+            Array.Clear((Array)typeof(SignedInGamerCollection).GetField("gamers", All).GetValue(Gamer.SignedInGamers));
             Guide.IsTrialMode = true;
             Game = new Deeper();
             keys.Clear();
