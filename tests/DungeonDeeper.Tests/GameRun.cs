@@ -113,6 +113,15 @@ namespace DungeonDeeper.Tests
             Frames(30);
         }
 
+        /// <summary>Writes the player's options file into a storage folder (a new one if none is given).</summary>
+        public static string StoreOptions(string storage, params string[] lines)
+        {
+            storage = storage ?? Directory.CreateTempSubdirectory("deeper").FullName;
+            Directory.CreateDirectory(Path.Combine(storage, "Denizen Player"));
+            File.WriteAllLines(Path.Combine(storage, "Denizen Player", "Options.DAT"), lines);
+            return storage;
+        }
+
         public string ContainerFile(string container, string file)
         {
             return Path.Combine(Storage, container, file);

@@ -16,13 +16,10 @@ namespace DungeonDeeper.Tests
         /// <summary>A storage folder holding an options file: awards won as 'T'/'F' (opt_achieve1..8) and the music volume.</summary>
         static string Stored(string won, string music)
         {
-            string storage = Directory.CreateTempSubdirectory("deeper").FullName;
-            Directory.CreateDirectory(Path.Combine(storage, "Denizen Player"));
             List<string> lines = new List<string> { "Normal", "Tester", "False", "False", "stone" };
             lines.AddRange(won.Select(c => c == 'T' ? "True" : "False"));
             lines.AddRange(new[] { "0.5", music, "False", "False", "False" });
-            File.WriteAllLines(Path.Combine(storage, "Denizen Player", "Options.DAT"), lines);
-            return storage;
+            return GameRun.StoreOptions(null, lines.ToArray());
         }
 
         /// <summary>Presses the keys one after the other, one frame each; a key pressed twice in a row is let go in between.</summary>

@@ -16,17 +16,14 @@ namespace DungeonDeeper.Tests
         /// <summary>A storage folder with the player's options: Normal, play as Natare, endless play.</summary>
         static string NewStorage(bool natare, bool endless = false)
         {
-            string storage = Directory.CreateTempSubdirectory("deeper").FullName;
-            WriteOptions(storage, natare, endless);
-            return storage;
+            return WriteOptions(null, natare, endless);
         }
 
-        static void WriteOptions(string storage, bool natare, bool endless)
+        static string WriteOptions(string storage, bool natare, bool endless)
         {
-            Directory.CreateDirectory(Path.Combine(storage, Player));
-            File.WriteAllLines(Path.Combine(storage, Player, "Options.DAT"), new[] {
+            return GameRun.StoreOptions(storage,
                 "Normal", "Tester", "True", "False", "Stone", "False", "False", "False", "False", "False",
-                "False", "False", natare.ToString(), "0.4", "0.3", "False", endless.ToString(), natare.ToString() });
+                "False", "False", natare.ToString(), "0.4", "0.3", "False", endless.ToString(), natare.ToString());
         }
 
         /// <summary>A hall of fame: two deaths deep in the dungeon, then eight on the hillside (level 0).</summary>

@@ -374,12 +374,9 @@ namespace DungeonDeeper.Tests
         /// <summary>A storage folder whose stored options play as Natare.</summary>
         static string NatareProfile()
         {
-            string storage = Directory.CreateTempSubdirectory("deeper").FullName;
-            Directory.CreateDirectory(Path.Combine(storage, "Denizen Player"));
-            File.WriteAllLines(Path.Combine(storage, "Denizen Player", "Options.DAT"), new[] {
+            return GameRun.StoreOptions(null,
                 "Normal", "Tester", "False", "False", "Stone", "False", "False", "False", "False",
-                "False", "False", "False", "False", "0.4", "0.3", "False", "False", "True" });
-            return storage;
+                "False", "False", "False", "False", "0.4", "0.3", "False", "False", "True");
         }
 
         /// <summary>To the main menu, with the same dice each run.</summary>

@@ -10,11 +10,9 @@ namespace DungeonDeeper.Tests
         [Fact]
         public void IntroAndSplashReachTheMainMenuSignedInWithStoredOptions()
         {
-            string storage = Directory.CreateTempSubdirectory("deeper").FullName;
-            Directory.CreateDirectory(Path.Combine(storage, "Denizen Player"));
-            File.WriteAllLines(Path.Combine(storage, "Denizen Player", "Options.DAT"), new[] {
+            string storage = GameRun.StoreOptions(null,
                 "Hard", "Tester", "True", "False", "Stone", "False", "False", "False", "False",
-                "False", "False", "False", "False", "0.4", "0.3", "True", "False", "False" });
+                "False", "False", "False", "False", "0.4", "0.3", "True", "False", "False");
 
             using (GameRun run = new GameRun(storage))
             {
