@@ -71,7 +71,7 @@ namespace DungeonDeeper
              {
                  menuLine -= 1;
                  Sound.optionSound.Play(option.opt_soundVolume, 0, 0);
-                 if (menuLine == 1)
+                 if (menuLine <= 1)
                      menuLine = 10;
              }
              
