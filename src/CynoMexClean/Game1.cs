@@ -196,7 +196,7 @@ namespace TaldaBex {
             int trapChance = random.Next(0,5)+1;
             switch (trapChance) {
                 case 1: //trap door
-                    if(level != 5 && level != 10 && level != 15 && level != 20) {
+                    if(level != 2 && level != 5 && level != 10 && level != 15 && level != 20) {
                         ourHero.obj_effected = "falling";
                         ourHero.obj_interval = 200;
                         ticker = "You have fallen through a trap door!";
