@@ -132,7 +132,7 @@ namespace DungeonDeeper
                 {
                     Rectangle projectileRect = new Rectangle(drawProjectile.prj_currentframe * sourceBlockDimension, 0, sourceBlockDimension, sourceBlockDimension);
 
-                    Vector2 origin = new Vector2((drawProjectile.prj_currentframe * 40) / 2, (40 ) / 2);
+                    Vector2 origin = new Vector2(0f, (40 ) / 2);
 
                     if((FOWGrid[(int)drawProjectile.prj_position.X, (int)drawProjectile.prj_position.Y] == 1 && ((int)ourHero.obj_position.X - 1) / 16 == ((int)drawProjectile.prj_position.X - 1) / 16 && ((int)ourHero.obj_position.Y - 1) / 9 == ((int)drawProjectile.prj_position.Y - 1) / 9 && gameGrid[(int)ourHero.obj_position.X, (int)ourHero.obj_position.Y] != 'H') || (Math.Abs((int)drawProjectile.prj_position.X - (int)ourHero.obj_position.X) <= 1 && Math.Abs((int)drawProjectile.prj_position.Y - (int)ourHero.obj_position.Y) <= 1))
                     { 
