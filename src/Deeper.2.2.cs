@@ -428,7 +428,7 @@ namespace TaldaBex
                         }
                     }
                     //only summon if find an open space this is to prevent the up to 50 empty tries when no space near hero
-                    if (moveTry < 50)
+                    if (moveTry < 50 && availableMonster != 99)
                     {
                         CreateMonster(gameTime, monsters[availableMonster], 1, 0);
                         monsters[availableMonster].obj_position = new Vector2(moveX, moveY);
@@ -447,7 +447,7 @@ namespace TaldaBex
 
                     }
 
-                    if (moveTry < 50)
+                    if (moveTry < 50 && availableMonster != 99)
                     {
                     }
                     else
