@@ -403,7 +403,7 @@ namespace DungeonDeeper
                                 foundMonSpot = true;
                             }
                         }
-                        if (spotCount < 50)
+                        if (spotCount < 50 && nextMonster != 99)
                         {
                             CreateMonster(gameTime, (monsters[nextMonster]), 1, 0);
                             monsters[nextMonster].obj_position = new Vector2(badX, badY);
@@ -425,7 +425,7 @@ namespace DungeonDeeper
                                 rightuse = true;
                             }
                         }
-                        if (spotCount >= 50)
+                        if (spotCount >= 50 || nextMonster == 99)
                         {
                             ticker = "The scroll turns to ash in your hands. ";
                             OnScreenMessage.StartMessage(ticker, "High");
