@@ -117,6 +117,10 @@ namespace DungeonDeeper
                             container.Dispose();
                         }
                     }
+                    else
+                    {
+                        container.Dispose();
+                    }
                         switch (option.opt_dificulty)
                         {
                             case "Easy":
