@@ -23,6 +23,8 @@ namespace DungeonDeeper
                     IAsyncResult asyncResult = device.BeginOpenContainer("Denizen Player", null, null);
                     asyncResult.AsyncWaitHandle.WaitOne();
                     StorageContainer container = device.EndOpenContainer(asyncResult);
+                    try
+                    {
                     asyncResult.AsyncWaitHandle.Close();
                     saveGamePath = String.Format("..//Save" + saveSlot + ".DAT");
                     Stream stream = container.OpenFile(saveGamePath, FileMode.Open);
@@ -468,6 +470,7 @@ namespace DungeonDeeper
                                 UpdateSliderMessage(gameTime, "Error Loading File", "Storage or File not", "ready.", Color.Red, 1.0f, false);
                                 gameState = 1;
                                 buildMap = 0;
+                                return;
 
                             }
                             finally
@@ -506,6 +509,10 @@ namespace DungeonDeeper
                                     writer.Close();
                             }
                         }
+                    }
+                    }
+                    finally
+                    {
                         container.Dispose();
                     }
 
