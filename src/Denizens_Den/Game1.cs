@@ -13,6 +13,8 @@ namespace TaldaBex
     {
         #region Generation
 
+        private static bool armourOnFloor = false;
+
         public static void CreateTreasure(GameTime gameTime, Vector2 treasureLoc, int treasureType)
         {
             int item = 0;
@@ -226,7 +228,9 @@ namespace TaldaBex
                             Deeper.mapArmour[i].arm_alive = true;
                             Deeper.mapArmour[i].arm_type = item;
 
+                            armourOnFloor = true;
                             CreateArmour(gameTime, treasureLoc, Deeper.mapArmour[i], Deeper.mapArmour[i].arm_type);
+                            armourOnFloor = false;
                             yes = true;
                             break;
 
@@ -254,30 +258,30 @@ namespace TaldaBex
                     Armour.arm_sprite = content.Load<Texture2D>("armour\\B.Knight Plate");
                     Armour.arm_basemod = 2;
                     Armour.arm_name = "B.Knight Plate";
-                    EquipArmour(gameTime, Armour);
+                    if (!armourOnFloor) EquipArmour(gameTime, Armour);
                     break;
                 case 1://CynoMex Gauntlet
                     Armour.arm_sprite = content.Load<Texture2D>("armour\\B.Knight Gauntlets");
                     Armour.arm_basemod = 2;
-                    Deeper.ourHero.obj_Armour.arm_basemod = Deeper.ourHero.obj_Armour.arm_basemod + Armour.arm_basemod;
+                    if (!armourOnFloor) Deeper.ourHero.obj_Armour.arm_basemod = Deeper.ourHero.obj_Armour.arm_basemod + Armour.arm_basemod;
                     Armour.arm_name = "B.Knight Gauntlets";
                     break;
                 case 2://CynoMex Helmet
                     Armour.arm_sprite = content.Load<Texture2D>("armour\\B.Knight Helmet");
                     Armour.arm_basemod = 2;
-                    Deeper.ourHero.obj_Armour.arm_basemod = Deeper.ourHero.obj_Armour.arm_basemod + Armour.arm_basemod;
+                    if (!armourOnFloor) Deeper.ourHero.obj_Armour.arm_basemod = Deeper.ourHero.obj_Armour.arm_basemod + Armour.arm_basemod;
                     Armour.arm_name = "B.Knight Helmet";
                     break;
                 case 3://CynoMex Greaves
                     Armour.arm_sprite = content.Load<Texture2D>("armour\\B.Knight Greaves");
                     Armour.arm_basemod = 2;
-                    Deeper.ourHero.obj_Armour.arm_basemod = Deeper.ourHero.obj_Armour.arm_basemod + Armour.arm_basemod;
+                    if (!armourOnFloor) Deeper.ourHero.obj_Armour.arm_basemod = Deeper.ourHero.obj_Armour.arm_basemod + Armour.arm_basemod;
                     Armour.arm_name = "B.Knight Greaves";
                     break;
                 case 4://CynoMex Shield
                     Armour.arm_sprite = content.Load<Texture2D>("armour\\B.Knight Shield");
                     Armour.arm_basemod = 2;
-                    Deeper.ourHero.obj_Armour.arm_basemod = Deeper.ourHero.obj_Armour.arm_basemod + Armour.arm_basemod;
+                    if (!armourOnFloor) Deeper.ourHero.obj_Armour.arm_basemod = Deeper.ourHero.obj_Armour.arm_basemod + Armour.arm_basemod;
                     Armour.arm_name = "B.Knight Shield";
                     break;             
             }
