@@ -420,6 +420,14 @@ namespace DungeonDeeper.HUD
                                         if (CurrentAction == 0)
                                             CurrentAction = 1;
                                     }
+                                    else
+                                    {
+                                        ActionPrompt[0] = "";
+                                        ActionPrompt[1] = "";
+                                        ActionPrompt[2] = "";
+                                        ActionCount = 0;
+                                        CurrentAction = 0;
+                                    }
                                 }
                                 if (invWeapons[InvSlot].wpn_ammoName != "none")
                                 {
@@ -444,7 +452,7 @@ namespace DungeonDeeper.HUD
                             }
                             break;
                         case 6:
-                            if (invArmours[InvSlot].arm_alive == true && invArmours[InvSlot].arm_cursed == false)
+                            if (invArmours[InvSlot].arm_alive == true && (invArmours[InvSlot].arm_cursed == false || invArmours[InvSlot].arm_equiped == false))
                             {
                                 if (invArmours[InvSlot].arm_equiped == true)
                                 {
