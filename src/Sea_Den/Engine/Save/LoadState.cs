@@ -221,6 +221,7 @@ namespace TaldaBex
                                 Deeper.heroGold = int.Parse(reader.ReadLine());
                                 Deeper.level = int.Parse(reader.ReadLine());
                                 Deeper.heroLevel = int.Parse(reader.ReadLine());
+                                reader.ReadLine();
                                 Deeper.ourHero.obj_Weapon.wpn_name = reader.ReadLine();
                                 Deeper.ourHero.obj_Armour.arm_name = reader.ReadLine();
                                 Deeper.ourHero.obj_strength = int.Parse(reader.ReadLine());
@@ -691,6 +692,9 @@ namespace TaldaBex
                                 Deeper.UpdateSliderMessage(gameTime, "Error Loading File", "Storage or File not", "ready.", Color.Red, 1.0f, false);
                                 Deeper.gameState = 1;
                                 Deeper.buildMap = 0;
+                                reader.Dispose();
+                                container.Dispose();
+                                return;
                             }
                         }
                         Deeper.fullyDead = false;
