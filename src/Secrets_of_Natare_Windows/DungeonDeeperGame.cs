@@ -440,7 +440,7 @@ namespace DungeonDeeper
 
                         case 5:
                             if (!grabDirection && !ourHero.obj_entangled && ourHero.obj_awake == true && ourHero.obj_stoned == false &&
-                                ourHero.obj_confused == false && ourHero.obj_frozen == false)
+                                ourHero.obj_confused == false && ourHero.obj_frozen == false && invWeapon[HUD_ReadyItem.readySlot].wpn_ammo > 0)
                             {
                                 grabDirection = true;
                                 bool process5 = false;
