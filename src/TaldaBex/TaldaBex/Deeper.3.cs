@@ -207,7 +207,7 @@ namespace TaldaBex
                     else
                     {
 
-                        Vector2 lightningCenter = new Vector2((drawProjectile.prj_currentframe * 40) / 2, (40 / 2));
+                        Vector2 lightningCenter = new Vector2(0f, (40 / 2));
 
                         if ((FOWGrid[(int)drawProjectile.prj_position.X, (int)drawProjectile.prj_position.Y] == 1) &&
                          ((int)ourHero.obj_position.X - 1) / 16 == ((int)drawProjectile.prj_position.X - 1) / 16 &&
