@@ -454,7 +454,7 @@ namespace TaldaBex
                         break;
                     case 5:     // Weapons
                         if (grabDirection == false && ourHero.obj_entangled == false && ourHero.obj_awake == true && ourHero.obj_stoned == false
-                            && ourHero.obj_confused == false && ourHero.obj_frozen == false)
+                            && ourHero.obj_confused == false && ourHero.obj_frozen == false && invWeapon[HUD_ReadyItem.readySlot].wpn_ammo > 0)
                         {
                             grabDirection = true;
 
