@@ -367,6 +367,32 @@ namespace DungeonDeeper.Tests
         }
 
         [Fact]
+        public void ASummonScrollReadWithEveryMonsterSlotTakenTurnsToAsh()
+        {
+            using (GameRun run = new GameRun())
+            {
+                Play(run);
+                ScrollInit scroll = Give<ScrollInit>(run, "gameScroll", "invScroll", 0, s => s.scr_name == "Summon Monster");
+                char[,] grid = run.Get<char[,]>("gameGrid");
+                Vector2[] floor = Enumerable.Range(0, grid.Length).Select(i => new Vector2(i / grid.GetLength(1), i % grid.GetLength(1)))
+                    .Where(v => grid[(int)v.X, (int)v.Y] == 'F' && Vector2.Distance(v, Hero(run).obj_position) > 3).ToArray();
+                GameObjectInit[] monsters = run.Get<GameObjectInit[]>("monsters");
+                for (int i = 1; i < monsters.Length; i++)
+                {
+                    run.Call("CreateMonster", Time, monsters[i], 0, 8);
+                    monsters[i].obj_position = floor[i];
+                }
+
+                Inventory(run, "Open");
+                Select(run, 2);
+                run.Press(Keys.Space);
+
+                Assert.False(scroll.scr_alive);
+                Assert.Contains(run.Get<string[]>("sTicker"), t => t != null && t.StartsWith("The scroll turns to ash"));
+            }
+        }
+
+        [Fact]
         public void ADroppedRingOrArmourKeepsItsTypeWhenPickedUpAgain()
         {
             using (GameRun run = new GameRun())
@@ -442,14 +468,15 @@ namespace DungeonDeeper.Tests
                 run.Call("CreateRanged", Time, new Vector2(5, 5), bow, 2);
                 Act(run, Keys.Up, Keys.Up, Keys.Right, Keys.D1, Keys.Right);
                 WeaponInit carried = run.Get<WeaponInit[]>("invWeapon")[0];
-                int ammo = carried.wpn_ammo;
+                carried.wpn_ammo = 1;
 
                 Inventory(run, "Open");
                 Select(run, 5);
                 run.Press(Keys.Space);
                 Inventory(run, "Closed");
                 run.Press(Keys.LeftControl);
-                run.Press(Keys.Right);
+                run.Press(Keys.Right, 0);
+                run.Press(Keys.LeftControl);                    // at once again: the last arrow is gone
                 Projectile arrow = run.Get<Projectile[]>("mapProjectile").Single(p => p.prj_alive);
                 Assert.Equal("arrow", arrow.prj_name);
                 List<float> path = new List<float> { arrow.prj_position.X };
@@ -461,7 +488,7 @@ namespace DungeonDeeper.Tests
 
                 Assert.Equal(new float[] { 7, 8, 9, 10, 11 }, path.Where(x => x > 6).Distinct());
                 Assert.False(run.Get<GameObjectInit[]>("monsters")[0].obj_alive);
-                Assert.Equal(ammo - 1, carried.wpn_ammo);
+                Assert.Equal(0, carried.wpn_ammo);
             }
         }
 

@@ -222,6 +222,25 @@ namespace DungeonDeeper.Tests
         }
 
         [Fact]
+        public void ASlotThatCannotBeReadIsKeptAndTheGameStaysInTheMenu()
+        {
+            string storage = NewStorage(natare: false);
+            string[] header = { "Tester", "40", "3", "2", "False", "fist", "none", "12", "12", "25", "25" };
+            File.WriteAllLines(Path.Combine(storage, Player, "Save1.DAT"), header);
+            using (GameRun run = new GameRun(storage))
+            {
+                Guide.IsTrialMode = false;
+                run.ToMainMenu();
+                Press(run, Keys.Up, Keys.Up, Keys.Enter, Keys.Enter);
+
+                Assert.Equal(1, GameRun.GameState);
+                Assert.Equal(header, Lines(run, Player, "Save1.DAT"));
+                run.Frames(10);
+                Assert.Equal(1, GameRun.GameState);
+            }
+        }
+
+        [Fact]
         public void DeathRanksTheScoreAboveLowerOnesSavesItAndTheNextStartReadsItBack()
         {
             string storage = NewStorage(natare: true);
