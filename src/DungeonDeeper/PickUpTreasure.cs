@@ -675,7 +675,7 @@ namespace DungeonDeeper
                         ticker = "You have found a message.";
                         UpdateTicker(gameTime, ticker);
                         monsterMove = 1;
-						string path = String.Format("Content/GameContent/Story.DAT", new object[0]);
+						string path = String.Format("Content/GameContent/Story.DAT");
 						using (StreamReader objReader = new StreamReader(path))
 						{
                             for (int i = 0; i < level; i++)

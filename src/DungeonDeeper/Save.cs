@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework;
 using System.IO;
-using system = System;
 using System.Globalization;
 
 namespace DungeonDeeper
@@ -26,7 +25,7 @@ namespace DungeonDeeper
                     asyncResult.AsyncWaitHandle.WaitOne();
                     storageContainer = Deeper.device.EndOpenContainer(asyncResult);
                     asyncResult.AsyncWaitHandle.Close();
-                    string filename = string.Format("..//Save" + saveSlot + ".DAT", new object[0]);
+                    string filename = string.Format("..//Save" + saveSlot + ".DAT");
                     if (storageContainer.FileExists(filename))
                     {
                         storageContainer.DeleteFile(filename);

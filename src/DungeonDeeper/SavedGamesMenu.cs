@@ -169,7 +169,7 @@ namespace DungeonDeeper
 
                     result.AsyncWaitHandle.Close();
 
-                    fileName = string.Format("..//Save"+ (i+1) + ".DAT", new object[0]);
+                    fileName = string.Format("..//Save"+ (i+1) + ".DAT");
 
 
                     if (container.FileExists(fileName))
@@ -201,7 +201,7 @@ namespace DungeonDeeper
                     else
                     {
                         container.Dispose();
-                        fileName = string.Format("Content/GameContent/Save" + (i+1) + ".DAT", new object[0]);
+                        fileName = string.Format("Content/GameContent/Save" + (i+1) + ".DAT");
 
                         using (StreamReader readFile = new StreamReader(fileName))
                         {
