@@ -239,10 +239,10 @@ namespace DungeonDeeper
                                 break;
                             case 'D':
                                 spriteBatch.Draw(currentTheme.GameDoor, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
-                                Boolean southWest = false;
+                                Boolean doorwayOccupied = false;
                                 if (ourHero.obj_position == new Vector2(xx, yy))
                                 {
-                                    southWest = true;
+                                    doorwayOccupied = true;
                                 }
                                 foreach (GameObjectInit item in monsters)
                                 {
@@ -261,12 +261,12 @@ namespace DungeonDeeper
                                         {
                                             if (item.obj_alive == true || item.obj_stoned == true)
                                             {
-                                                southWest = true;
+                                                doorwayOccupied = true;
                                             }
                                         }
                                     }
                                 }
-                                if (southWest == true)
+                                if (doorwayOccupied == true)
                                 {
                                     break;
                                 }

@@ -131,12 +131,12 @@ namespace DungeonDeeper
                         }
                     }
                 }
-                bool heroHere = true;
+                bool noHeroHere = true;
                 if (ourHero.obj_position == itemLocation)
                 {
-                    heroHere = false;
+                    noHeroHere = false;
                 }
-                if (heroHere == true && noArmHere == true && noWepHere == true && noPotHere == true && noScrHere == true && noMonHere == true && noRinHere == true && noWanHere == true && noChestHere == true && goodSpot == true)
+                if (noHeroHere == true && noArmHere == true && noWepHere == true && noPotHere == true && noScrHere == true && noMonHere == true && noRinHere == true && noWanHere == true && noChestHere == true && goodSpot == true)
                 {
                     foundSpot = true;
                 }

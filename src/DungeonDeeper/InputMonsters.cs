@@ -76,10 +76,10 @@ namespace DungeonDeeper
                         if (monsters[i].obj_alive)
                         {
                             //Should we summon?
-                            int newX = (int)Math.Abs(ourHero.obj_position.X - monsters[i].obj_position.X);
-                            int newY = (int)Math.Abs(ourHero.obj_position.Y - monsters[i].obj_position.Y);
+                            int distX = (int)Math.Abs(ourHero.obj_position.X - monsters[i].obj_position.X);
+                            int distY = (int)Math.Abs(ourHero.obj_position.Y - monsters[i].obj_position.Y);
 
-                            if (newX < 4 && newY < 4 && random.Next(0, 20) == 1)
+                            if (distX < 4 && distY < 4 && random.Next(0, 20) == 1)
                             {
                                 //Find Free Space to summon
                                 bool found = false;

@@ -74,8 +74,8 @@ namespace DungeonDeeper
 
                     if (gameGrid[(int)position.X - c, (int)position.Y - r] == '2' && gameState == 4 && autoSearch == false && random.Next(0, 20) == 0)
                     {
-                        bool breckout = false;
-                        bool hitHero = false;
+                        bool spawned = false;
+                        bool spotTaken = false;
 
                         foreach (GameObjectInit monster in monsters)
                         {
@@ -83,13 +83,13 @@ namespace DungeonDeeper
                                     && (monster.obj_alive == true || monster.obj_stoned   == true)                         )
                                 || (ourHero.obj_position == new Vector2((int)position.X - c, (int)position.Y - r)))
                             {
-                                hitHero = true;
+                                spotTaken = true;
                             }
                         }
 
                         foreach (GameObjectInit monster in monsters)
                         {
-                            if (breckout == false && hitHero == false && monster.obj_alive == false && monster.obj_stoned == false)
+                            if (spawned == false && spotTaken == false && monster.obj_alive == false && monster.obj_stoned == false)
                             {
                                 gameGrid[(int)position.X - c, (int)position.Y - r] = 'F';
                                 CreateMonster(gameTime, monster, 0, 12);
@@ -97,7 +97,7 @@ namespace DungeonDeeper
                                 monster.obj_awake = true;
                                 monster.obj_behavior = "summon";
                                 monster.obj_sprite = Content.Load<Texture2D>("monsters\\" + monster.obj_name + " spawn");
-                                breckout = true;
+                                spawned = true;
                                 Sound.skeletonSpawn.Play((float)option.opt_soundVolume, 0, 0);
                                 ticker = "You have awoken the dead!";
                                 DungeonDeeper.HUD.OnScreenMessage.StartMessage(ticker, "High");
@@ -109,18 +109,18 @@ namespace DungeonDeeper
 
                     if (gameGrid[(int)position.X - c, (int)position.Y - r] == '4' && gameState == 4 && level >= 5 && autoSearch == false && random.Next(0, 20) == 0)
                     {
-                        bool breckout = false;
-                        bool hitHero = false;
+                        bool spawned = false;
+                        bool spotTaken = false;
                         foreach (GameObjectInit monster in monsters)
                         {
                             if (((monster.obj_position == new Vector2((int)position.X - c, (int)position.Y - r)) && ((monster.obj_alive == true) || (monster.obj_stoned == true))) || (ourHero.obj_position == new Vector2((int)position.X - c, (int)position.Y - r)))
                             {
-                                hitHero = true;
+                                spotTaken = true;
                             }
                         }
                         foreach (GameObjectInit monster in monsters)
                         {
-                            if (breckout == false && hitHero == false && monster.obj_alive == false && monster.obj_stoned == false)
+                            if (spawned == false && spotTaken == false && monster.obj_alive == false && monster.obj_stoned == false)
                             {
                                 gameGrid[(int)position.X - c, (int)position.Y - r] = '6';
                                 CreateMonster(gameTime, monster, 0, 20);
@@ -129,7 +129,7 @@ namespace DungeonDeeper
                                 Sound.ghoulSpawn.Play((float)option.opt_soundVolume, 0, 0);
                                 monster.obj_behavior = "summon";
                                 monster.obj_sprite = Content.Load<Texture2D>("monsters\\" + monster.obj_name + " spawn");
-                                breckout = true;
+                                spawned = true;
                                 ticker = "You have disturbed the resting!";
                                 DungeonDeeper.HUD.OnScreenMessage.StartMessage(ticker, "High");
                                 found = true;
@@ -140,17 +140,17 @@ namespace DungeonDeeper
 
                     if (gameGrid[(int)position.X - c, (int)position.Y - r] == '5' && gameState == 4 && autoSearch == false)
                     {
-                        int feelsGood = random.Next(0, 20);
+                        int dirtRoll = random.Next(0, 20);
                         
                         if(cheater)
                         {
-                            UpdateTicker(gameTime, feelsGood.ToString());
+                            UpdateTicker(gameTime, dirtRoll.ToString());
                         }
                         
-                        if (feelsGood == 0 && level >= 5)
+                        if (dirtRoll == 0 && level >= 5)
                         {
-                            bool brecking    = false;
-                            bool hitmeBefore = false;
+                            bool spawned = false;
+                            bool spotTaken = false;
                             
                             foreach (GameObjectInit monster in monsters)
                             {
@@ -158,13 +158,13 @@ namespace DungeonDeeper
                                     && ((monster.obj_alive == true) || (monster.obj_stoned == true))) || 
                                        (ourHero.obj_position == new Vector2((int)position.X - c, (int)position.Y - r)))
                                 {
-                                    hitmeBefore = true;
+                                    spotTaken = true;
                                 }
                             }
                             
                             foreach (GameObjectInit monster in monsters)
                             {
-                                if (brecking == false && hitmeBefore == false && monster.obj_alive == false && monster.obj_stoned == false)
+                                if (spawned == false && spotTaken == false && monster.obj_alive == false && monster.obj_stoned == false)
                                 {
                                     gameGrid[(int)position.X - c, (int)position.Y - r] = 'F';
                                     CreateMonster(gameTime, monster, 0, 34);
@@ -172,7 +172,7 @@ namespace DungeonDeeper
                                     monster.obj_awake = true;
                                     monster.obj_behavior = "summon";
                                     monster.obj_sprite = Content.Load<Texture2D>("monsters\\" + monster.obj_name + " spawn");
-                                    brecking = true;
+                                    spawned = true;
                                     Sound.earthElementalSpawn.Play((float)option.opt_soundVolume, 0, 0);
                                     ticker = "This dirt is alive!";
                                     DungeonDeeper.HUD.OnScreenMessage.StartMessage(ticker, "High");
@@ -182,7 +182,7 @@ namespace DungeonDeeper
                             }
                         }
 
-                        if ((feelsGood == 1) || (feelsGood == 2))
+                        if ((dirtRoll == 1) || (dirtRoll == 2))
                         {
                             if (transGrid[(int)position.X - c, (int)position.Y - r].tran_alive == false &&
                                 ourHero.obj_position != new Vector2((int)position.X - c, (int)position.Y - r))
@@ -200,7 +200,7 @@ namespace DungeonDeeper
                             }
                         }
 
-                        if ((feelsGood >= 3) && (feelsGood <= 7) &&
+                        if ((dirtRoll >= 3) && (dirtRoll <= 7) &&
                             transGrid[(int)position.X - c, (int)position.Y - r].tran_alive == false &&
                             ourHero.obj_position != new Vector2((int)position.X - c, (int)position.Y - r))
                         {

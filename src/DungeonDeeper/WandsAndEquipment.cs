@@ -17,33 +17,33 @@ namespace DungeonDeeper
             private void InvokeWand(GameTime gameTime, WandInit usedWand)
             {
                 bool changeNeeded = false;					// gets set to true if the wand does something that changes the state of the app
-                int moveOption = 99;				        // invalid monster (at first)
+                int targetMonster = 99;				        // invalid monster (at first)
                 monsterMove = 1;                            //set off the monsters
                 HUD_Inventory.InvStatus = "Down";
                 for (int x = 0; x < maxItemByType; x++)
                 {
-                    int currentPos;
-                    int currentPos2;
+                    int distX;
+                    int distY;
                     //this little section checks to see if a monster is directly next to the hero
-                    currentPos = (int)Math.Abs(ourHero.obj_position.X - monsters[x].obj_position.X);
-                    currentPos2 = (int)Math.Abs(ourHero.obj_position.Y - monsters[x].obj_position.Y);
+                    distX = (int)Math.Abs(ourHero.obj_position.X - monsters[x].obj_position.X);
+                    distY = (int)Math.Abs(ourHero.obj_position.Y - monsters[x].obj_position.Y);
 
-                    if (currentPos <= 1 && currentPos2 <= 1 && monsters[x].obj_alive && monsters[x].obj_type < 666)
+                    if (distX <= 1 && distY <= 1 && monsters[x].obj_alive && monsters[x].obj_type < 666)
                     {
-                        moveOption = x;
+                        targetMonster = x;
                     }
                 }
                 if (usedWand.wnd_name != "Wand of Elumination")
                 {
-                    if (moveOption != 99) //there is a monster right next to us
+                    if (targetMonster != 99) //there is a monster right next to us
                     {
                         changeNeeded = true;
                         usedWand.wnd_charges--;
                         switch (usedWand.wnd_name)
                         {
                             case "Wand of Banishing":
-                                banishMan = moveOption;
-                                ticker = "You have banished the " + monsters[moveOption].obj_name + ".";
+                                banishMan = targetMonster;
+                                ticker = "You have banished the " + monsters[targetMonster].obj_name + ".";
                                 bool foundIt = false;   //we'll be finding only one non-alive animation
                                 foreach (Projectile map_Proj in mapProjectile) //let's launch the banishing animation.
                                 {
@@ -52,7 +52,7 @@ namespace DungeonDeeper
                                         foundIt = true;
                                         map_Proj.prj_alive = true;
                                         map_Proj.prj_name = "banish";
-                                        map_Proj.prj_position = monsters[moveOption].obj_position;
+                                        map_Proj.prj_position = monsters[targetMonster].obj_position;
                                         map_Proj.prj_frameCount = 8;
                                         map_Proj.prj_interval = 200;
                                         map_Proj.prj_sprite = Content.Load<Texture2D>(@"projectiles\Banish");
@@ -63,33 +63,33 @@ namespace DungeonDeeper
                                 Sound.goodWand.Play(option.opt_soundVolume,0.0f, 0.0f);
                                 break;
                             case "Wand of Transmogrophy":
-                                if (monsters[moveOption].obj_type != 4)//wizards are immune to transmogrophy
+                                if (monsters[targetMonster].obj_type != 4)//wizards are immune to transmogrophy
                                 {
                                     Vector2 newPosition = new Vector2(0, 0);
-                                    ticker = "You have turned the " + monsters[moveOption].obj_name;
-                                    newPosition = monsters[moveOption].obj_position;
-                                    CreateMonster(gameTime, monsters[moveOption], 1, 0);
-                                    monsters[moveOption].obj_position = newPosition;
-                                    monsters[moveOption].obj_awake = true;
-                                    ticker = ticker + " into a " + monsters[moveOption].obj_name + ".";
+                                    ticker = "You have turned the " + monsters[targetMonster].obj_name;
+                                    newPosition = monsters[targetMonster].obj_position;
+                                    CreateMonster(gameTime, monsters[targetMonster], 1, 0);
+                                    monsters[targetMonster].obj_position = newPosition;
+                                    monsters[targetMonster].obj_awake = true;
+                                    ticker = ticker + " into a " + monsters[targetMonster].obj_name + ".";
                                     OnScreenMessage.StartMessage(ticker,"High");
                                     Sound.goodWand.Play(option.opt_soundVolume,0.0f, 0.0f);
                                     UpdateTicker(gameTime, ticker);
                                 }
                                 break;
                             case "Wand of Weakening":
-                                if (monsters[moveOption].obj_strength > 1)
+                                if (monsters[targetMonster].obj_strength > 1)
                                 {
-                                    monsters[moveOption].obj_strength--;
-                                    UpdateInGameMessage(gameTime, "-1", monsters[moveOption].obj_position, Color.Cyan,1.0f);
-                                    ticker = "You have drained strength from the " + monsters[moveOption].obj_name;
+                                    monsters[targetMonster].obj_strength--;
+                                    UpdateInGameMessage(gameTime, "-1", monsters[targetMonster].obj_position, Color.Cyan,1.0f);
+                                    ticker = "You have drained strength from the " + monsters[targetMonster].obj_name;
                                     OnScreenMessage.StartMessage(ticker,"High");
                                     Sound.goodWand.Play(option.opt_soundVolume,0.0f, 0.0f);
                                     UpdateTicker(gameTime, ticker);
                                 }
                                 else
                                 {
-                                    ticker = "You can not weaken the " + monsters[moveOption].obj_name + ", it is already to weak.";
+                                    ticker = "You can not weaken the " + monsters[targetMonster].obj_name + ", it is already to weak.";
                                     OnScreenMessage.StartMessage(ticker,"High");
                                     Sound.goodWand.Play(option.opt_soundVolume,0.0f, 0.0f);
                                     UpdateTicker(gameTime, ticker);
@@ -97,35 +97,35 @@ namespace DungeonDeeper
                                 break;
                             case "Wand of Harm":
                                 int ourDamage = random.Next(0, 6) + heroLevel;
-                                monsters[moveOption].obj_health = monsters[moveOption].obj_health - ourDamage;
-                                UpdateInGameMessage(gameTime, "-" + ourDamage.ToString(), monsters[moveOption].obj_position, Color.Red, 1.0f);
-                                ticker = monsters[moveOption].obj_name + " has taken " + ourDamage.ToString() + " damage.";
+                                monsters[targetMonster].obj_health = monsters[targetMonster].obj_health - ourDamage;
+                                UpdateInGameMessage(gameTime, "-" + ourDamage.ToString(), monsters[targetMonster].obj_position, Color.Red, 1.0f);
+                                ticker = monsters[targetMonster].obj_name + " has taken " + ourDamage.ToString() + " damage.";
                                 OnScreenMessage.StartMessage(ticker,"High");
                                 Sound.goodWand.Play(option.opt_soundVolume,0.0f, 0.0f);
                                 UpdateTicker(gameTime, ticker);
-                                monsters[moveOption].obj_awake = true;  //They got hit, they want payback
-                                if (monsters[moveOption].obj_health <= 0)
+                                monsters[targetMonster].obj_awake = true;  //They got hit, they want payback
+                                if (monsters[targetMonster].obj_health <= 0)
                                 {
-                                    monsters[moveOption].obj_alive = false;
-                                    ourHero.obj_experience = ourHero.obj_experience + monsters[moveOption].obj_experience;
-                                    ticker = "The " + monsters[moveOption].obj_name + " has died from its wounds.";
+                                    monsters[targetMonster].obj_alive = false;
+                                    ourHero.obj_experience = ourHero.obj_experience + monsters[targetMonster].obj_experience;
+                                    ticker = "The " + monsters[targetMonster].obj_name + " has died from its wounds.";
                                     OnScreenMessage.StartMessage(ticker,"High");
                                     UpdateTicker(gameTime, ticker);
-                                    ticker = "You have gained " + monsters[moveOption].obj_experience.ToString() + " experience.";
+                                    ticker = "You have gained " + monsters[targetMonster].obj_experience.ToString() + " experience.";
                                     OnScreenMessage.StartMessage(ticker,"High");
                                     UpdateTicker(gameTime, ticker);
-                                    UpdateInGameMessage(gameTime, monsters[moveOption].obj_experience.ToString() + "xp", new Vector2(monsters[moveOption].obj_position.X, monsters[moveOption].obj_position.Y+1), Color.LightGray, 0.8f);
+                                    UpdateInGameMessage(gameTime, monsters[targetMonster].obj_experience.ToString() + "xp", new Vector2(monsters[targetMonster].obj_position.X, monsters[targetMonster].obj_position.Y+1), Color.LightGray, 0.8f);
                                 }
                                 break;
                             case "Wand of Teleporting":
-                                monsters[moveOption].obj_start = monsters[moveOption].obj_position;  //record the current monster position for position changing
-                                monsters[moveOption].obj_position = FindanEmptySpot(gameTime, monsters[moveOption].obj_position, true);
-                                monsters[moveOption].obj_behavior = "Blink";
-                                monsters[moveOption].obj_currentframe = 0;
-                                float xDif = (ourHero.obj_position.X - monsters[moveOption].obj_position.X) / 50;
-                                float totalDif = MathHelper.Max(2, Math.Abs(ourHero.obj_position.X - monsters[moveOption].obj_position.X) + Math.Abs(ourHero.obj_position.Y - monsters[moveOption].obj_position.Y)) / 2;
+                                monsters[targetMonster].obj_start = monsters[targetMonster].obj_position;  //record the current monster position for position changing
+                                monsters[targetMonster].obj_position = FindanEmptySpot(gameTime, monsters[targetMonster].obj_position, true);
+                                monsters[targetMonster].obj_behavior = "Blink";
+                                monsters[targetMonster].obj_currentframe = 0;
+                                float xDif = (ourHero.obj_position.X - monsters[targetMonster].obj_position.X) / 50;
+                                float totalDif = MathHelper.Max(2, Math.Abs(ourHero.obj_position.X - monsters[targetMonster].obj_position.X) + Math.Abs(ourHero.obj_position.Y - monsters[targetMonster].obj_position.Y)) / 2;
                                 Sound.teleport.Play(option.opt_soundVolume / totalDif, 0.0f, xDif);
-                                ticker = "You have teleported the " + monsters[moveOption].obj_name;
+                                ticker = "You have teleported the " + monsters[targetMonster].obj_name;
                                 OnScreenMessage.StartMessage(ticker,"High");
                                 Sound.goodWand.Play(option.opt_soundVolume,0.0f, 0.0f);
                                 UpdateTicker(gameTime, ticker);
@@ -158,13 +158,13 @@ namespace DungeonDeeper
                     }
                     for (int x = 0; x < maxItemByType; x++)
                     {
-                        int currentPos;
-                        int currentPos2;
+                        int distX;
+                        int distY;
                         //this little section checks to see if a monster is directly next to the hero
-                        currentPos = (int)Math.Abs(ourHero.obj_position.X - monsters[x].obj_position.X);
-                        currentPos2 = (int)Math.Abs(ourHero.obj_position.Y - monsters[x].obj_position.Y);
+                        distX = (int)Math.Abs(ourHero.obj_position.X - monsters[x].obj_position.X);
+                        distY = (int)Math.Abs(ourHero.obj_position.Y - monsters[x].obj_position.Y);
 
-                        if (currentPos <= 1 && currentPos2 <= 1 && monsters[x].obj_alive && monsters[x].obj_name == "Troll")
+                        if (distX <= 1 && distY <= 1 && monsters[x].obj_alive && monsters[x].obj_name == "Troll")
                         {
                             monsters[x].obj_alive = false;
                             monsters[x].obj_stoned = true;
@@ -176,7 +176,7 @@ namespace DungeonDeeper
                             UpdateTicker(gameTime, ticker);
                             changeNeeded = true;
                         }
-                        if (currentPos <= 1 && currentPos2 <= 1 && monsters[x].obj_alive && monsters[x].obj_type == 16) //a shadow is P/WE type 16 - can hurt it
+                        if (distX <= 1 && distY <= 1 && monsters[x].obj_alive && monsters[x].obj_type == 16) //a shadow is P/WE type 16 - can hurt it
                         {
                             UpdateTicker(gameTime, "The bright light has wounded the shadow!");
                             OnScreenMessage.StartMessage(ticker,"High");
@@ -581,9 +581,9 @@ namespace DungeonDeeper
                         {
                             if (invRing[HUD_Inventory.InvSlot].rng_name == map_rng.rng_name) { map_rng.rng_known = true; }
                         }
-                        foreach (RingInit iroquois_rng in invRing) //idenify all rings of the same type in the inventory
+                        foreach (RingInit inv_rng in invRing) //idenify all rings of the same type in the inventory
                         {
-                            if (invRing[HUD_Inventory.InvSlot].rng_name == iroquois_rng.rng_name) { iroquois_rng.rng_known = true; }
+                            if (invRing[HUD_Inventory.InvSlot].rng_name == inv_rng.rng_name) { inv_rng.rng_known = true; }
                         }
                         foreach (RingInit game_rng in gameRing) //idenitfy all rings of the same type in the general set
                         {

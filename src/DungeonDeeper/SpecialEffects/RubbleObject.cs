@@ -58,22 +58,22 @@ namespace DungeonDeeper.SpecialEffects
         }
         public static int OpenRubbleSlot()
         {
-            bool foundFreeSlot = true;
+            bool stillSearching = true;
             int foundSlot = 0;
             for (int x = 0; x < 5000; x++)
             {
                 if (Deeper.Rubble[x].isAlive == false)
                 {
-                    if (foundFreeSlot == true)
+                    if (stillSearching == true)
                     {
                         foundSlot = x;
-                        foundFreeSlot = false;
+                        stillSearching = false;
                         break;
                     }
                 }
                 if (x >= 4999)
                 {
-                    foundFreeSlot = false;
+                    stillSearching = false;
                 }
             }
             return foundSlot;
