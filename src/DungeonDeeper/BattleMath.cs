@@ -612,10 +612,10 @@ namespace DungeonDeeper
             {
                 magicHit += random.Next(0, dieSide) + 1;
             }
-            magicHit += (int)hitBonus;
+            magicHit += hitBonus;
             enemy.obj_health = enemy.obj_health - magicHit;
             string displayInt;
-            ticker = enemyName + " has been hit for " + (int)magicHit + " .";
+            ticker = enemyName + " has been hit for " + magicHit + " .";
             displayInt = "-" + magicHit;
             UpdateInGameMessage(gameTime, displayInt, enemy.obj_position,
                                     Color.Red, 1.0f);
@@ -748,7 +748,7 @@ namespace DungeonDeeper
                 while ((gameGrid[(int)itemLocation.X, (int)itemLocation.Y] != 'F') && (gameGrid[(int)itemLocation.X, (int)itemLocation.Y] != 'H')
                         && ((gameGrid[(int)itemLocation.X, (int)itemLocation.Y] < '0') || (gameGrid[(int)itemLocation.X, (int)itemLocation.Y] > '8')))
                 {
-                    itemLocation = new Vector2((int)random.Next(2, 49), (int)random.Next(2, 29));
+                    itemLocation = new Vector2(random.Next(2, 49), random.Next(2, 29));
                 }
                 bool boolstair = true;
                 if ((gameGrid[(int)itemLocation.X, (int)itemLocation.Y] == 'H') && (monsterSpot == false))

@@ -64,7 +64,7 @@ namespace DungeonDeeper
                     }
                     return;
                 case 4:                                                                                 //assign weapon types based on level 1-25
-                    k = (Int32)MathHelper.Min((Int32)random.Next(0, 40 + (level * 5)), 100) + 1;
+                    k = (Int32)MathHelper.Min(random.Next(0, 40 + (level * 5)), 100) + 1;
                     if (k >= 1 && k <= 7)
                         treasureNumber = 1;
                     else if (k >= 8 && k <= 14)
@@ -125,7 +125,7 @@ namespace DungeonDeeper
                     }
                     return;
                 case 5:                                                                                  //assign armour types based on level 1-25
-                    m = (Int32)MathHelper.Min((Int32)random.Next(0, 40 + (level * 5)), 99) + 1;
+                    m = (Int32)MathHelper.Min(random.Next(0, 40 + (level * 5)), 99) + 1;
                     if (m >= 1 && m <= 20)
                         treasureNumber = 0;
                     else if (m >= 21 && m <= 35)
@@ -158,7 +158,7 @@ namespace DungeonDeeper
                     }
                     return;
                 case 6:                                                                                 //assign range weapon types based on level 1-25
-                    o = (Int32)MathHelper.Min((Int32)random.Next(0, 40 + (level * 5)), 99) + 1;
+                    o = (Int32)MathHelper.Min(random.Next(0, 40 + (level * 5)), 99) + 1;
                     if (o >= 1 && o <= 40)
                         treasureNumber = 1;
                     if (o >= 41 && o <= 60)

@@ -121,7 +121,7 @@ namespace DungeonDeeper
                 destinationRectangle = new Rectangle((int)(gameWidth * 0.375f - blockWidth * 0.5f), (int)(gameHeight * 0.41666666f - blockHeight * 0.5f - blockHeight * 0.25), blockWidth, blockHeight);
                 sourceDestinationRectangle = new Rectangle((int)(gameWidth * 0.375f - blockWidth * 0.5f), (int)(gameHeight * 0.41666666f - blockHeight * 0.5f - blockHeight * 0.25), blockWidth, blockHeight);
             }
-            Rectangle sourceRectangle = new Rectangle((int)(ourHero.obj_currentframe) * sourceBlockDimension, 0, sourceBlockDimension, sourceBlockDimension);
+            Rectangle sourceRectangle = new Rectangle(ourHero.obj_currentframe * sourceBlockDimension, 0, sourceBlockDimension, sourceBlockDimension);
             int heroSourceFrame = (ourHero.obj_currentframe) % 2;
             Rectangle sourceHeroArmRectangle = new Rectangle(heroSourceFrame * sourceBlockDimension, 0, sourceBlockDimension, sourceBlockDimension);
             ////////////////////TURN FOG OF WAR GREY IF QUAD VISIBLE/////////////////////////
@@ -266,7 +266,7 @@ namespace DungeonDeeper
                             spriteBatch.Draw(Texture.NatareStatue, new Rectangle((int)(gameWidth * 0.375f - blockWidth * 0.5f), (int)(gameHeight * 0.41666666f - blockHeight * 0.5f - blockHeight * 0.25), blockWidth, blockHeight), Color.White);
                         }
                     }
-                    int sleepInterval = (int)(1000);
+                    int sleepInterval = 1000;
                     sleepTimer += (float)gameTime.ElapsedGameTime.TotalMilliseconds;
                     if (sleepTimer > sleepInterval)
                     {
@@ -276,7 +276,7 @@ namespace DungeonDeeper
                     if (ourHero.obj_awake == false)
                     {
                         Rectangle zzzSourceDestinationRectangle = new Rectangle((int)(gameWidth * 0.375f - blockWidth * 0.5f), (int)(gameHeight * 0.41666666f - blockHeight * 1f), blockWidth, blockHeight);
-                        Rectangle zzzSourceRectangle = new Rectangle((int)(sleepMod) * sourceBlockDimension, 0, sourceBlockDimension, sourceBlockDimension);
+                        Rectangle zzzSourceRectangle = new Rectangle(sleepMod * sourceBlockDimension, 0, sourceBlockDimension, sourceBlockDimension);
                         spriteBatch.Draw(Texture.zzz, zzzSourceDestinationRectangle, zzzSourceRectangle, Color.White);
                     }
                 }

@@ -210,7 +210,7 @@ namespace DungeonDeeper
                             if (level > 0)
                             {
                                 spriteBatch.Draw(Texture.healthBG, new Rectangle((int)((gameWidth * 0.375f) - (blockWidth * 0.5f)) - (int)((ourHero.obj_position.X - drawMonster.obj_position.X) * blockWidth), (int)((gameHeight * .41666666f) - (blockHeight * 2.25f)) - (int)((ourHero.obj_position.Y - drawMonster.obj_position.Y) * blockHeight - (int)(blockHeight * 1.25f)), blockWidth, (int)(blockHeight * 0.125)), Color.White);
-                                spriteBatch.Draw(Texture.healthBar, new Rectangle((int)((gameWidth * 0.375f) - (blockWidth * 0.5f)) - (int)((ourHero.obj_position.X - drawMonster.obj_position.X) * blockWidth) + 1, (int)((gameHeight * .41666666f) - (blockHeight * 2.25f)) - (int)((ourHero.obj_position.Y - drawMonster.obj_position.Y) * blockHeight - (int)(blockHeight * 1.25f)) + 1, (int)blockWidth * drawMonster.obj_health / drawMonster.obj_maxhealth - 1, (int)(blockHeight * 0.125) - 1), Color.Green);
+                                spriteBatch.Draw(Texture.healthBar, new Rectangle((int)((gameWidth * 0.375f) - (blockWidth * 0.5f)) - (int)((ourHero.obj_position.X - drawMonster.obj_position.X) * blockWidth) + 1, (int)((gameHeight * .41666666f) - (blockHeight * 2.25f)) - (int)((ourHero.obj_position.Y - drawMonster.obj_position.Y) * blockHeight - (int)(blockHeight * 1.25f)) + 1, blockWidth * drawMonster.obj_health / drawMonster.obj_maxhealth - 1, (int)(blockHeight * 0.125) - 1), Color.Green);
                             }
                         }
                         else
@@ -218,7 +218,7 @@ namespace DungeonDeeper
                             if (level > 0)
                             {
                                 spriteBatch.Draw(Texture.healthBG, new Rectangle((int)((gameWidth * 0.375f) - (blockWidth * 0.5f)) - (int)((ourHero.obj_position.X - drawMonster.obj_position.X) * blockWidth), (int)((gameHeight * .41666666f)) - (int)((ourHero.obj_position.Y - drawMonster.obj_position.Y) * blockHeight - (int)(blockHeight * 0.5f)), blockWidth, (int)(blockHeight * 0.125)), Color.White);
-                                spriteBatch.Draw(Texture.healthBar, new Rectangle((int)((gameWidth * 0.375f) - (blockWidth * 0.5f)) - (int)((ourHero.obj_position.X - drawMonster.obj_position.X) * blockWidth) + 1, (int)((gameHeight * .41666666f)) - (int)((ourHero.obj_position.Y - drawMonster.obj_position.Y) * blockHeight - (int)(blockHeight * 0.5f)) + 1, (int)blockWidth * drawMonster.obj_health / drawMonster.obj_maxhealth - 1, (int)(blockHeight * 0.125) - 1), Color.Green);
+                                spriteBatch.Draw(Texture.healthBar, new Rectangle((int)((gameWidth * 0.375f) - (blockWidth * 0.5f)) - (int)((ourHero.obj_position.X - drawMonster.obj_position.X) * blockWidth) + 1, (int)((gameHeight * .41666666f)) - (int)((ourHero.obj_position.Y - drawMonster.obj_position.Y) * blockHeight - (int)(blockHeight * 0.5f)) + 1, blockWidth * drawMonster.obj_health / drawMonster.obj_maxhealth - 1, (int)(blockHeight * 0.125) - 1), Color.Green);
                             }
                             else
                             {

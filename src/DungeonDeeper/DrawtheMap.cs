@@ -279,13 +279,13 @@ namespace DungeonDeeper
                                 spriteBatch.Draw(currentTheme.GameDoorRight, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
                                 break;
                             case 'd':
-                                spriteBatch.Draw(currentTheme.GameWallTop, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(currentTheme.GameWallTop, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
                                 break;
                             case '[':
-                                spriteBatch.Draw(currentTheme.GameWallLeft, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(currentTheme.GameWallLeft, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
                                 break;
                             case ']':
-                                spriteBatch.Draw(currentTheme.GameWallRight, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(currentTheme.GameWallRight, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
                                 break;
                             case 'H':
                                 spriteBatch.Draw(currentTheme.GameFloorHall, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
@@ -297,33 +297,33 @@ namespace DungeonDeeper
                                 spriteBatch.Draw(Texture.GameFOW, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
                                 break;
                             case 'P':
-                                spriteBatch.Draw(currentTheme.GameWallTop, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(currentTheme.GameWallTop, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
                                 break;
                             case 'p':
-                                spriteBatch.Draw(currentTheme.GameWallTop, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(currentTheme.GameWallTop, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
                                 break;
                             case 'C':
-                                spriteBatch.Draw(currentTheme.GameFloorRoom, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
-                                spriteBatch.Draw(Texture.GameArmorStand, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(currentTheme.GameFloorRoom, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(Texture.GameArmorStand, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
                                 break;
                             case 'c':
-                                spriteBatch.Draw(currentTheme.GameFloorRoom, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
-                                spriteBatch.Draw(Texture.GameArmorStandEmpty, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(currentTheme.GameFloorRoom, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(Texture.GameArmorStandEmpty, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
                                 break;
                             case 'o':
-                                spriteBatch.Draw(currentTheme.GameFloorRoom, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
-                                spriteBatch.Draw(currentTheme.Pillar, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(currentTheme.GameFloorRoom, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(currentTheme.Pillar, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
                                 break;
                             case 'Q':
-                                spriteBatch.Draw(currentTheme.GameFloorRoom, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(currentTheme.GameFloorRoom, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
                                 break;
                             case 'q':
-                                spriteBatch.Draw(currentTheme.GameFloorRoom, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
-                                spriteBatch.Draw(Texture.GameTrapRoom, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(currentTheme.GameFloorRoom, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(Texture.GameTrapRoom, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
                                 break;
                             case '#':
-                                spriteBatch.Draw(currentTheme.GameFloorRoom, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
-                                spriteBatch.Draw(Texture.GameHoleInFloor, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + yyy * (int)itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(currentTheme.GameFloorRoom, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
+                                spriteBatch.Draw(Texture.GameHoleInFloor, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + yyy * itemHeight, itemWidth, itemHeight), colTrans);
                                 break;
                         }
                     }
@@ -338,7 +338,7 @@ namespace DungeonDeeper
                             {
                                 if (!ourHero.obj_blind)
                                 {
-                                    spriteBatch.Draw(currentTheme.GameBookShelf, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + (yyy - 1) * (int)itemHeight + (int)(itemHeight * .25f), itemWidth, itemHeight), colTrans);
+                                    spriteBatch.Draw(currentTheme.GameBookShelf, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + (yyy - 1) * itemHeight + (int)(itemHeight * .25f), itemWidth, itemHeight), colTrans);
                                 }
 
                             }
@@ -347,7 +347,7 @@ namespace DungeonDeeper
                             {
                                 if (!ourHero.obj_blind)
                                 {
-                                    spriteBatch.Draw(currentTheme.GameBookShelfEmpty, new Rectangle(mapStartWidth + xxx * (int)itemWidth, mapStartHeight + (yyy - 1) * (int)itemHeight + (int)(itemHeight * .25f), itemWidth, itemHeight), colTrans);
+                                    spriteBatch.Draw(currentTheme.GameBookShelfEmpty, new Rectangle(mapStartWidth + xxx * itemWidth, mapStartHeight + (yyy - 1) * itemHeight + (int)(itemHeight * .25f), itemWidth, itemHeight), colTrans);
                                 }
                             }
                         }

@@ -27,7 +27,7 @@ namespace DungeonDeeper
                         DungeonDeeper.HUD.OnScreenMessage.StartMessage(ticker, "High");
                         if (gameState == 4)
                         {
-                            Sound.foundDoor.Play((float)option.opt_soundVolume, 0, 0);
+                            Sound.foundDoor.Play(option.opt_soundVolume, 0, 0);
                         }
                         UpdateTicker(gameTime, ticker);
                         found = true;
@@ -40,7 +40,7 @@ namespace DungeonDeeper
                         DungeonDeeper.HUD.OnScreenMessage.StartMessage(ticker, "High");
                         if (gameState == 4)
                         {
-                            Sound.foundDoor.Play((float)option.opt_soundVolume, 0, 0);
+                            Sound.foundDoor.Play(option.opt_soundVolume, 0, 0);
                         }
                         UpdateTicker(gameTime, ticker);
                         found = true;
@@ -53,7 +53,7 @@ namespace DungeonDeeper
                         DungeonDeeper.HUD.OnScreenMessage.StartMessage(ticker, "High");
                         if (gameState == 4)
                         {
-                            Sound.foundDoor.Play((float)option.opt_soundVolume, 0, 0);
+                            Sound.foundDoor.Play(option.opt_soundVolume, 0, 0);
                         }
                         UpdateTicker(gameTime, ticker);
                         found = true;
@@ -66,7 +66,7 @@ namespace DungeonDeeper
                         DungeonDeeper.HUD.OnScreenMessage.StartMessage(ticker, "High");
                         if (gameState == 4)
                         {
-                            Sound.disarmTrap.Play((float)option.opt_soundVolume, 0, 0);
+                            Sound.disarmTrap.Play(option.opt_soundVolume, 0, 0);
                         }
                         UpdateTicker(gameTime, ticker);
                         found = true;
@@ -98,7 +98,7 @@ namespace DungeonDeeper
                                 monster.obj_behavior = "summon";
                                 monster.obj_sprite = Content.Load<Texture2D>("monsters\\" + monster.obj_name + " spawn");
                                 spawned = true;
-                                Sound.skeletonSpawn.Play((float)option.opt_soundVolume, 0, 0);
+                                Sound.skeletonSpawn.Play(option.opt_soundVolume, 0, 0);
                                 ticker = "You have awoken the dead!";
                                 DungeonDeeper.HUD.OnScreenMessage.StartMessage(ticker, "High");
                                 found = true;
@@ -126,7 +126,7 @@ namespace DungeonDeeper
                                 CreateMonster(gameTime, monster, 0, 20);
                                 monster.obj_position = new Vector2((int)position.X - c, (int)position.Y - r);
                                 monster.obj_awake = true;
-                                Sound.ghoulSpawn.Play((float)option.opt_soundVolume, 0, 0);
+                                Sound.ghoulSpawn.Play(option.opt_soundVolume, 0, 0);
                                 monster.obj_behavior = "summon";
                                 monster.obj_sprite = Content.Load<Texture2D>("monsters\\" + monster.obj_name + " spawn");
                                 spawned = true;
@@ -173,7 +173,7 @@ namespace DungeonDeeper
                                     monster.obj_behavior = "summon";
                                     monster.obj_sprite = Content.Load<Texture2D>("monsters\\" + monster.obj_name + " spawn");
                                     spawned = true;
-                                    Sound.earthElementalSpawn.Play((float)option.opt_soundVolume, 0, 0);
+                                    Sound.earthElementalSpawn.Play(option.opt_soundVolume, 0, 0);
                                     ticker = "This dirt is alive!";
                                     DungeonDeeper.HUD.OnScreenMessage.StartMessage(ticker, "High");
                                     found = true;
@@ -196,7 +196,7 @@ namespace DungeonDeeper
                                 transGrid[(int)position.X - c, (int)position.Y - r].tran_startValue   = '5';
                                 transGrid[(int)position.X - c, (int)position.Y - r].tran_timer        = 0;
                                 transGrid[(int)position.X - c, (int)position.Y - r].tran_type         = "Dirt2Gold";
-                                Sound.dirtCoins.Play((float)option.opt_soundVolume, 0, 0);
+                                Sound.dirtCoins.Play(option.opt_soundVolume, 0, 0);
                             }
                         }
 
@@ -213,7 +213,7 @@ namespace DungeonDeeper
                             transGrid[(int)position.X - c, (int)position.Y - r].tran_startValue   = '5';
                             transGrid[(int)position.X - c, (int)position.Y - r].tran_timer        = 0;
                             transGrid[(int)position.X - c, (int)position.Y - r].tran_type         = "Dirt2Floor";
-                                Sound.dirtMove.Play((float)option.opt_soundVolume, 0, 0);
+                                Sound.dirtMove.Play(option.opt_soundVolume, 0, 0);
                         }
                     }
 
@@ -228,7 +228,7 @@ namespace DungeonDeeper
                         ticker = "you can squeeze through just to the north of here.";
                         DungeonDeeper.HUD.OnScreenMessage.StartMessage(ticker, "High");
                         UpdateTicker(gameTime, ticker);
-                        Sound.dirtMove.Play((float)option.opt_soundVolume, 0, 0);
+                        Sound.dirtMove.Play(option.opt_soundVolume, 0, 0);
                         tutorial.hasSearched = true;
                     }
                 }
@@ -244,10 +244,10 @@ namespace DungeonDeeper
                     if (gameGrid[(int)ourHero.obj_position.X, (int)ourHero.obj_position.Y] == 'F' ||
                         gameGrid[(int)ourHero.obj_position.X, (int)ourHero.obj_position.Y] == 'H')
                     {
-                        Sound.tryDig.Play((float)option.opt_soundVolume, 0, 0);
+                        Sound.tryDig.Play(option.opt_soundVolume, 0, 0);
                     }
                     else
-                        Sound.searchNoFind.Play((float)option.opt_soundVolume, 0, 0);
+                        Sound.searchNoFind.Play(option.opt_soundVolume, 0, 0);
                 }
             }
             else if (gameState != 1)
@@ -284,7 +284,7 @@ namespace DungeonDeeper
                         ticker = "You have taken " + damage.ToString() + " damage from the fall.";
                         gameGrid[(int)ourHero.obj_position.X, (int)ourHero.obj_position.Y] = '#';
                         fallFrame = 0;
-                        Sound.fallingScream.Play((float)option.opt_soundVolume, 0, 0);
+                        Sound.fallingScream.Play(option.opt_soundVolume, 0, 0);
                     }
 
                     if (level == 6)
@@ -325,7 +325,7 @@ namespace DungeonDeeper
                                 UpdateTicker(gameTime, ticker);
                                 lastScore.deathNote = ourHero.obj_name + " was killed when he stepped on a trap on level " + level.ToString() + " with " + heroGold + " gold.";
                                 MagicHit(gameTime, ourHero, 1, 6, 0);
-                                Sound.explode.Play((float)option.opt_soundVolume, 1, 0);
+                                Sound.explode.Play(option.opt_soundVolume, 1, 0);
                             }
                         }
                     }
@@ -338,7 +338,7 @@ namespace DungeonDeeper
                     UpdateTicker(gameTime, ticker);
                     gameGrid[(int)ourHero.obj_position.X, (int)ourHero.obj_position.Y] = 'q';
                     ourHero.obj_frozen = true;
-                    Sound.freeze.Play((float)option.opt_soundVolume, 1, 0);
+                    Sound.freeze.Play(option.opt_soundVolume, 1, 0);
                     break;
 
                 case 4:
@@ -358,7 +358,7 @@ namespace DungeonDeeper
                         lastScore.deathLevel = level;
                     }
                     UpdateInGameMessage(gameTime, "-" + damage.ToString(), ourHero.obj_position, Color.Red, 1);
-                    Sound.teleport.Play((float)option.opt_soundVolume, 0, 0);
+                    Sound.teleport.Play(option.opt_soundVolume, 0, 0);
                     break;
 
                 case 5:
@@ -379,7 +379,7 @@ namespace DungeonDeeper
                     }
                     if (ourHero.obj_onfire == true)
                     {
-                        playerOnFire.Volume = (float)option.opt_soundVolume;
+                        playerOnFire.Volume = option.opt_soundVolume;
                         playerOnFire.Play();
                     }
                     

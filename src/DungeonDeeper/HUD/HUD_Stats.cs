@@ -95,7 +95,7 @@ namespace DungeonDeeper.HUD
                         new Rectangle(
                             (int)LeftCornerStats.X + 1 + (int)(Deeper.gameWidth * 0.0703125),
                             (int)LeftCornerStats.Y + (int)(Deeper.gameHeight * 0.042),
-                            (int)(Deeper.gameWidth * 0.0609375 * (int)(Hero.obj_health) / Deeper.maxHitPoints),
+                            (int)(Deeper.gameWidth * 0.0609375 * Hero.obj_health / Deeper.maxHitPoints),
                             (int)(Deeper.gameHeight * 0.03)
                             ),
                             Color.Green
@@ -108,7 +108,7 @@ namespace DungeonDeeper.HUD
                         new Rectangle(
                             (int)LeftCornerStats.X + 1 + (int)(Deeper.gameWidth * 0.0703125),
                             (int)LeftCornerStats.Y + (int)(Deeper.gameHeight * 0.042),
-                            (int)(Deeper.gameWidth * 0.0609375 * (int)(Hero.obj_health) / Deeper.maxHitPoints),
+                            (int)(Deeper.gameWidth * 0.0609375 * Hero.obj_health / Deeper.maxHitPoints),
                             (int)(Deeper.gameHeight * 0.03)
                             ),
                             Color.Red
@@ -185,7 +185,7 @@ namespace DungeonDeeper.HUD
                         new Rectangle(
                             (int)LeftCornerStats.X + 1 + (int)(Deeper.gameWidth * 0.0703125),
                        + (int)LeftCornerStats.Y + (int)(Deeper.gameHeight * 0.0745),
-                            (int)(Deeper.gameWidth * 0.0609375 * (int)(Hero.obj_strength) / Deeper.maxStrength),
+                            (int)(Deeper.gameWidth * 0.0609375 * Hero.obj_strength / Deeper.maxStrength),
                             (int)(Deeper.gameHeight * 0.03)
                             ),
                             Color.Yellow
@@ -198,7 +198,7 @@ namespace DungeonDeeper.HUD
                         new Rectangle(
                             (int)LeftCornerStats.X + 1 + (int)(Deeper.gameWidth * 0.0703125),
                        + (int)LeftCornerStats.Y + (int)(Deeper.gameHeight * 0.0745),
-                            (int)(Deeper.gameWidth * 0.0609375 * (int)(Hero.obj_strength) / Deeper.maxStrength),
+                            (int)(Deeper.gameWidth * 0.0609375 * Hero.obj_strength / Deeper.maxStrength),
                             (int)(Deeper.gameHeight * 0.03)
                             ),
                             Color.Orange
@@ -257,7 +257,7 @@ namespace DungeonDeeper.HUD
                         new Rectangle(
                             ((int)LeftCornerStats.X + (int)(Deeper.gameWidth * 0.07109375)),
                     + (int)LeftCornerStats.Y + (int)(Deeper.gameHeight * 0.0095),
-                            (int)(Deeper.gameWidth * 0.0609375 * ((int)(Hero.obj_experience) - Deeper.lastLevelUp) / (Deeper.nextLevelUp - Deeper.lastLevelUp)),
+                            (int)(Deeper.gameWidth * 0.0609375 * (Hero.obj_experience - Deeper.lastLevelUp) / (Deeper.nextLevelUp - Deeper.lastLevelUp)),
                             (int)(Deeper.gameHeight * 0.03)
                             ),
                             Color.Blue
@@ -272,7 +272,7 @@ namespace DungeonDeeper.HUD
                         new Rectangle(
                             (int)LeftCornerStats.X + (int)(Deeper.gameWidth * 0.07109375),
                        + (int)LeftCornerStats.Y + (int)(Deeper.gameHeight * 0.0095),
-                            (int)(Deeper.gameWidth * 0.0609375 * (int)(Hero.obj_experience) / Deeper.nextLevelUp),
+                            (int)(Deeper.gameWidth * 0.0609375 * Hero.obj_experience / Deeper.nextLevelUp),
                             (int)(Deeper.gameHeight * 0.03)
                             ),
                             Color.Blue

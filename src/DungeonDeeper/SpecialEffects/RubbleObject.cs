@@ -163,11 +163,11 @@ namespace DungeonDeeper.SpecialEffects
             Rectangle destinationRectangle = new Rectangle(((int)(drawRubble.positionX)), ((int)(drawRubble.positionY)), drawRubble.sizeX, drawRubble.sizeY);
             if (drawRubble.direction == 0)
             {
-                Deeper.spriteBatch.Draw(drawRubble.image, destinationRectangle, sourceRectangle, Color.White, (float)(drawRubble.positionY) / 2, new Vector2(0,0), SpriteEffects.None, 0);
+                Deeper.spriteBatch.Draw(drawRubble.image, destinationRectangle, sourceRectangle, Color.White, drawRubble.positionY / 2, new Vector2(0,0), SpriteEffects.None, 0);
             }
             else
             {
-                Deeper.spriteBatch.Draw(drawRubble.image, destinationRectangle, sourceRectangle, Color.White, (float)(drawRubble.positionY) * drawRubble.direction / 2, new Vector2(0,0), SpriteEffects.None, 0);
+                Deeper.spriteBatch.Draw(drawRubble.image, destinationRectangle, sourceRectangle, Color.White, drawRubble.positionY * drawRubble.direction / 2, new Vector2(0,0), SpriteEffects.None, 0);
             }
         }
     }
