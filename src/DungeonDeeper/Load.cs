@@ -452,8 +452,7 @@ namespace DungeonDeeper
                                 {
                                     for (int j = 0; j < mapHeight; j++)
                                     {
-                                        String chara = (reader.ReadLine());
-                                        gameGrid[i, j] = Convert.ToChar(chara);
+                                        gameGrid[i, j] = Convert.ToChar(reader.ReadLine());
                                         FOWGrid[i, j] = Int32.Parse(reader.ReadLine());
                                     }
                                 }

@@ -483,9 +483,7 @@ namespace DungeonDeeper
             {
                     for (int i = 0; i < (this.maxItemByType - 5); i++)
                     {
-                        int doWe = 0;
-                        doWe = random.Next(0, 2);
-                        if (doWe == 1) { CreateMonster(gameTime, monsters[i], 0, 0); }
+                        if (random.Next(0, 2) == 1) { CreateMonster(gameTime, monsters[i], 0, 0); }
 
                     }
                     
