@@ -128,9 +128,9 @@ namespace DungeonDeeper
         int fallFrame = 0;
         int smokeFrame = 0;
         float directTimer = 0f;
-        int monsterLove = 0;
-        int magicLove = 0;
-        int banishMan = 0;
+        int monsterRevealTurns = 0;
+        int magicDetectTurns = 0;
+        int banishedMonster = 0;
         int sleepMod = 0;
         float heroCurTime = 0f;
         float highScoreTimer = 0f;
@@ -231,7 +231,7 @@ namespace DungeonDeeper
 
             this.buttonAAction = this.buttonBAction = this.buttonXAction = this.buttonYAction = 0;
             this.curPanel = scrollPanel = 0;
-            this.monsterLove = 0;
+            this.monsterRevealTurns = 0;
             this.sleepTimer = sleepMod = 0;
             this.mapHeight = 30;
             this.mapWidth = 50;
@@ -260,7 +260,7 @@ namespace DungeonDeeper
             this.transGrid = new Transition[this.mapWidth, this.mapHeight];
 
             this.monsterMove = 0;
-            this.magicLove = 0;
+            this.magicDetectTurns = 0;
             Deeper.heroLevel = 0;
             Deeper.heroGold = 0;
             this.curMoves = 0;

@@ -66,7 +66,7 @@ namespace DungeonDeeper
                                     && gameGrid[(int)monster.obj_position.X, (int)monster.obj_position.Y] != '{'
                                     && gameGrid[(int)monster.obj_position.X, (int)monster.obj_position.Y] != '}'
                                     && gameGrid[(int)monster.obj_position.X, (int)monster.obj_position.Y] != 'H' || (System.Math.Abs((int)monster.obj_position.X - (int)ourHero.obj_position.X) <= 1
-                                    && (System.Math.Abs((int)monster.obj_position.Y - (int)ourHero.obj_position.Y) <= 1) || monsterLove > 0))
+                                    && (System.Math.Abs((int)monster.obj_position.Y - (int)ourHero.obj_position.Y) <= 1) || monsterRevealTurns > 0))
 
                                 {
 
@@ -190,7 +190,7 @@ namespace DungeonDeeper
                 spriteBatch.Draw(drawPotion.ptn_sprite, new Rectangle((int)(gameWidth * 0.375f - blockWidth * 0.5f) - (int)((ourHero.obj_position.X - drawPotion.ptn_position.X) * blockWidth),
                     (int)(gameHeight * 0.41666666f - blockHeight * 0.5f) - (int)((ourHero.obj_position.Y - drawPotion.ptn_position.Y) * blockHeight), blockWidth, blockHeight), drawPotion.ptn_drawColor);
             }
-            else if (magicLove > 0) // if the magic wand is detection is active, show it anyway
+            else if (magicDetectTurns > 0) // if the magic wand is detection is active, show it anyway
             {
                 spriteBatch.Draw(Texture.magicImage, new Rectangle((int)(gameWidth * 0.375f - blockWidth * 0.5f) - (int)((ourHero.obj_position.X - drawPotion.ptn_position.X) * blockWidth),
                     (int)(gameHeight * 0.41666666f - blockHeight * 0.5f) - (int)((ourHero.obj_position.Y - drawPotion.ptn_position.Y) * blockHeight), blockWidth, blockHeight), Color.White);
@@ -225,7 +225,7 @@ namespace DungeonDeeper
                 spriteBatch.Draw(drawScroll.scr_sprite, new Rectangle((int)(gameWidth * 0.375f - blockWidth * 0.5f) - (int)((ourHero.obj_position.X - drawScroll.scr_position.X) * blockWidth),
                     (int)(gameHeight * 0.41666666f - blockHeight * 0.5f) - (int)((ourHero.obj_position.Y - drawScroll.scr_position.Y) * blockHeight), blockWidth, blockHeight), Color.White);
             }
-            else if (magicLove > 0 && drawScroll.scr_name != "The Tale of Natare") // if the magic wand is detection is active, show it anyway
+            else if (magicDetectTurns > 0 && drawScroll.scr_name != "The Tale of Natare") // if the magic wand is detection is active, show it anyway
             {
                 spriteBatch.Draw(Texture.magicImage, new Rectangle((int)(gameWidth * 0.375f - blockWidth * 0.5f) - (int)((ourHero.obj_position.X - drawScroll.scr_position.X) * blockWidth),
                     (int)(gameHeight * 0.41666666f - blockHeight * 0.5f) - (int)((ourHero.obj_position.Y - drawScroll.scr_position.Y) * blockHeight), blockWidth, blockHeight), Color.White);
@@ -261,7 +261,7 @@ namespace DungeonDeeper
                 spriteBatch.Draw(drawRing.rng_sprite, new Rectangle((int)(gameWidth * 0.375f - blockWidth * 0.5f) - (int)((ourHero.obj_position.X - drawRing.rng_position.X) * blockWidth),
                     (int)(gameHeight * 0.41666666f - blockHeight * 0.5f) - (int)((ourHero.obj_position.Y - drawRing.rng_position.Y) * blockHeight), blockWidth, blockHeight), Color.White);
             }
-            else if (magicLove > 0) // if the magic wand is detection is active, show it anyway
+            else if (magicDetectTurns > 0) // if the magic wand is detection is active, show it anyway
             {
                 spriteBatch.Draw(Texture.magicImage, new Rectangle((int)(gameWidth * 0.375f - blockWidth * 0.5f) - (int)((ourHero.obj_position.X - drawRing.rng_position.X) * blockWidth),
                     (int)(gameHeight * 0.41666666f - blockHeight * 0.5f) - (int)((ourHero.obj_position.Y - drawRing.rng_position.Y) * blockHeight), blockWidth, blockHeight), Color.White);
@@ -318,7 +318,7 @@ namespace DungeonDeeper
                 if (drawWand.wnd_type == WndType.SphereOfDominion)
                     spriteBatch.Draw(Texture.sphereBase, drawWand.wnd_DestRect, drawWand.wnd_SourceRect, Color.White);
             }
-            else if (magicLove > 0) // if the magic wand is detection is active, show it anyway
+            else if (magicDetectTurns > 0) // if the magic wand is detection is active, show it anyway
             {
                 spriteBatch.Draw(Texture.magicImage, new Rectangle((int)(gameWidth * 0.375f - blockWidth * 0.5f) - (int)((ourHero.obj_position.X - drawWand.wnd_position.X) * blockWidth),
                     (int)(gameHeight * 0.41666666f - blockHeight * 0.5f) - (int)((ourHero.obj_position.Y - drawWand.wnd_position.Y) * blockHeight), blockWidth, blockHeight), Color.White);

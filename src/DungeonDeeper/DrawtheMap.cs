@@ -255,7 +255,7 @@ namespace DungeonDeeper
                                         && gameGrid[(int)item.obj_position.X, (int)item.obj_position.Y] != '}'
                                         && gameGrid[(int)item.obj_position.X, (int)item.obj_position.Y] != 'H'
                                         || (Math.Abs((int)item.obj_position.X - (int)ourHero.obj_position.X) <= 1
-                                        && Math.Abs((int)item.obj_position.Y - (int)ourHero.obj_position.Y) <= 1) || monsterLove > 0)
+                                        && Math.Abs((int)item.obj_position.Y - (int)ourHero.obj_position.Y) <= 1) || monsterRevealTurns > 0)
                                     {
                                         if (item.obj_position == new Vector2(xx, yy))
                                         {
@@ -387,7 +387,7 @@ namespace DungeonDeeper
                     for (int n = 0; n < maxItemByType; n++)
                     {
 
-                        if (monsters[n].obj_alive == true && monsterLove > 0 && (monsters[n].obj_position == new Vector2(xx, yy) && showAll == false))
+                        if (monsters[n].obj_alive == true && monsterRevealTurns > 0 && (monsters[n].obj_position == new Vector2(xx, yy) && showAll == false))
                         {
                             DrawMonster(gameTime, gridStart, monsters[n]);
                         }
@@ -447,7 +447,7 @@ namespace DungeonDeeper
             {
                 if (monsters[n].obj_alive == true || monsters[n].obj_stoned == true)
                 {
-                    if (monsterLove == 0 && showAll == false)
+                    if (monsterRevealTurns == 0 && showAll == false)
                     {
                         if (monsters[n].obj_type == 23 || monsters[n].obj_type == 27 || monsters[n].obj_type == 32)
                         {
@@ -461,7 +461,7 @@ namespace DungeonDeeper
             {
                 if (monsters[n].obj_alive == true || monsters[n].obj_stoned == true)
                 {
-                    if (monsterLove == 0 && showAll == false && monsters[n].obj_type != 23 && monsters[n].obj_type != 27 && monsters[n].obj_type != 32)
+                    if (monsterRevealTurns == 0 && showAll == false && monsters[n].obj_type != 23 && monsters[n].obj_type != 27 && monsters[n].obj_type != 32)
                     {
                         DrawMonster(gameTime, gridStart, monsters[n]);
                     }

@@ -178,8 +178,8 @@ namespace DungeonDeeper
                 }
             }
 
-            if((moves > curMoves) && (monsterLove > 0)) monsterLove --;
-            if ((moves > curMoves) && (magicLove > 0)) magicLove--;//slow down loves over time on an XBox sort of way
+            if((moves > curMoves) && (monsterRevealTurns > 0)) monsterRevealTurns --;
+            if ((moves > curMoves) && (magicDetectTurns > 0)) magicDetectTurns--;//slow down loves over time on an XBox sort of way
 
             if (gameGrid[(int)ourHero.obj_position.X, (int)ourHero.obj_position.Y] == 'Q')
             {//if the player walks into a trap

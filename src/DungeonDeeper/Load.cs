@@ -190,8 +190,8 @@ namespace DungeonDeeper
                                 ourHero.obj_start.X = Int32.Parse(reader.ReadLine());
                                 ourHero.obj_start.Y = Int32.Parse(reader.ReadLine());
                                 moves = Int32.Parse(reader.ReadLine());
-                                monsterLove = Int32.Parse(reader.ReadLine());
-                                magicLove = Int32.Parse(reader.ReadLine());
+                                monsterRevealTurns = Int32.Parse(reader.ReadLine());
+                                magicDetectTurns = Int32.Parse(reader.ReadLine());
                                 identify = bool.Parse(reader.ReadLine());
                                 grabDirection = bool.Parse(reader.ReadLine());
 

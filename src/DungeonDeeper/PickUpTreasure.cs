@@ -454,10 +454,10 @@ namespace DungeonDeeper
                             }
                         }
 
-                        if (projectile.prj_distance % 5 == 0 && projectile.prj_name == "banish" && banishMan != 99)
+                        if (projectile.prj_distance % 5 == 0 && projectile.prj_name == "banish" && banishedMonster != 99)
                         {
-                            monsters[banishMan].obj_alive = false;
-                            banishMan = 99;
+                            monsters[banishedMonster].obj_alive = false;
+                            banishedMonster = 99;
                         }
 
                         if (projectile.prj_distance >= 16 || 

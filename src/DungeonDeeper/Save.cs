@@ -161,8 +161,8 @@ namespace DungeonDeeper
                             streamWriter.WriteLine(this.ourHero.obj_start.X.ToString(CultureInfo.InvariantCulture));
                             streamWriter.WriteLine(this.ourHero.obj_start.Y.ToString(CultureInfo.InvariantCulture));
                             streamWriter.WriteLine(this.moves);
-                            streamWriter.WriteLine(this.monsterLove);
-                            streamWriter.WriteLine(this.magicLove);
+                            streamWriter.WriteLine(this.monsterRevealTurns);
+                            streamWriter.WriteLine(this.magicDetectTurns);
                             streamWriter.WriteLine(Deeper.identify);
                             streamWriter.WriteLine(this.grabDirection);
                             for (int i = 0; i < this.maxItemByType; i++)

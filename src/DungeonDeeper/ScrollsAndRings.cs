@@ -198,7 +198,7 @@ namespace DungeonDeeper
                             ticker = "This is a monster reveal scroll.";
                             OnScreenMessage.StartMessage(ticker, "High");
                             UpdateTicker(gameTime, ticker);
-                            monsterLove = random.Next(25, 99) + 1;
+                            monsterRevealTurns = random.Next(25, 99) + 1;
                         }
                         else
                         {
@@ -251,7 +251,7 @@ namespace DungeonDeeper
                             ticker = "You can sense that magic is near.";
                             OnScreenMessage.StartMessage(ticker, "High");
                             UpdateTicker(gameTime, ticker);
-                            magicLove = random.Next(25, 99) + 1;
+                            magicDetectTurns = random.Next(25, 99) + 1;
                         }
                         else
                         {
@@ -460,7 +460,7 @@ namespace DungeonDeeper
                             UpdateTicker(gameTime, ticker);
 
                             Sound.banish.Play(option.opt_soundVolume, 0f, 0f);
-                            banishMan = whichMonster;
+                            banishedMonster = whichMonster;
 
                             //1.0.1.2 fix to the player from putting on the pack as the destroyed monster is dropping
                             var newBanish = false;

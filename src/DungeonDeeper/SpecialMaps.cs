@@ -396,8 +396,8 @@ namespace DungeonDeeper
  
             ourHero.obj_start = new Vector2(0, 0);
             moves = 0;
-            monsterLove = 0;
-            magicLove = 0;
+            monsterRevealTurns = 0;
+            magicDetectTurns = 0;
             monsterProjectile = false;
             identify = false;
             grabDirection = false;

@@ -210,7 +210,7 @@ namespace DungeonDeeper
             exitGrid = new Vector2(0, 0); lastLevelUp = 10; nextLevelUp = 10; heroLevel = 1; demoColor = 0; demoColorValue = 0; demoStep = 1; demoTime = 0;
             heroGold = 0;
 
-            buildMap = 0; monsterLove = 0; magicLove = 0; fullyDead = false; banishMan = 99; deathState = 0;
+            buildMap = 0; monsterRevealTurns = 0; magicDetectTurns = 0; fullyDead = false; banishedMonster = 99; deathState = 0;
             ourHero.obj_snd_move = Content.Load<SoundEffect>("Sounds/PlayerMove");
             //initialize the player
             ourHero.obj_strength = option.opt_Strength;

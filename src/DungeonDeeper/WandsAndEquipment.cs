@@ -42,7 +42,7 @@ namespace DungeonDeeper
                         switch (usedWand.wnd_name)
                         {
                             case "Wand of Banishing":
-                                banishMan = targetMonster;
+                                banishedMonster = targetMonster;
                                 ticker = "You have banished the " + monsters[targetMonster].obj_name + ".";
                                 bool foundIt = false;   //we'll be finding only one non-alive animation
                                 foreach (Projectile map_Proj in mapProjectile) //let's launch the banishing animation.

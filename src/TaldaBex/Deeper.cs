@@ -143,8 +143,8 @@ namespace TaldaBex
         public static bool showStoryScroll; //Display the tutorial story
         public static string showStoryString;//Which part should be displayed?
         private float sleepTimer;
-        public static int monsterLove, magicLove; // how much each monster likes the player
-        public static int banishMan; // targeted monster for banishment
+        public static int monsterRevealTurns, magicDetectTurns; // how much each monster likes the player
+        public static int banishedMonster; // targeted monster for banishment
         public static int sleepMod;
 
         
@@ -281,7 +281,7 @@ namespace TaldaBex
             miniMapVisable = false;
             grabIt = false;
             monsterMove = 0;
-            magicLove = 0;
+            magicDetectTurns = 0;
             heroLevel = 0;
             heroGold = 0;
             curMoves = 0;
@@ -293,7 +293,7 @@ namespace TaldaBex
             mapWidth = 50;
             sleepMod = 0;
             sleepTimer = 0;
-            monsterLove = 0;
+            monsterRevealTurns = 0;
             curPanel = 0;
             scrollPanel = 0;
             buttonAAction = 0;

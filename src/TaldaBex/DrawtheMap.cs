@@ -231,7 +231,7 @@ namespace TaldaBex
                                         && (gameGrid[(int)monster.obj_position.X, (int)monster.obj_position.Y] != '}')
                                         && (gameGrid[(int)monster.obj_position.X, (int)monster.obj_position.Y] != 'H'))
                                         || ((Math.Abs((int)monster.obj_position.X - (int)ourHero.obj_position.X) <= 1) && (Math.Abs((int)monster.obj_position.Y - (int)ourHero.obj_position.Y) <= 1))
-                                        || (monsterLove > 0))
+                                        || (monsterRevealTurns > 0))
                                     {
                                         if (monster.obj_position == new Vector2((float)j, (float)i))
                                         {
@@ -344,7 +344,7 @@ namespace TaldaBex
                     }
                     for (int m = 0; m < maxItemByType; m++)
                     {
-                        if ((monsters[m].obj_alive == true) && (monsterLove > 0) && (monsters[m].obj_position == new Vector2((float)j, (float)i)) && (showAll == false))
+                        if ((monsters[m].obj_alive == true) && (monsterRevealTurns > 0) && (monsters[m].obj_position == new Vector2((float)j, (float)i)) && (showAll == false))
                         {
                             DrawMonster(gameTime, gridStart, monsters[m]);
                         }
@@ -399,7 +399,7 @@ namespace TaldaBex
                 {
                     if ((monsters[monster].obj_alive == true) || (monsters[monster].obj_stoned == true))
                     {
-                        if (monsterLove == 0)
+                        if (monsterRevealTurns == 0)
                         {
                             if ((monsters[monster].obj_type == 23) || (monsters[monster].obj_type == 27)
                                 || (monsters[monster].obj_type == 32))
@@ -413,7 +413,7 @@ namespace TaldaBex
                 {
                     if ((monsters[monster].obj_alive == true) || (monsters[monster].obj_stoned == true))
                     {
-                        if ((monsterLove == 0) && (monsters[monster].obj_type != 23)
+                        if ((monsterRevealTurns == 0) && (monsters[monster].obj_type != 23)
                            && (monsters[monster].obj_type != 27) && (monsters[monster].obj_type != 32))
                         {
                             DrawMonster(gameTime, gridStart, monsters[monster]);

@@ -56,11 +56,11 @@ namespace TaldaBex
             heroGold = 0;
             buildMap = 0;
 
-            monsterLove = 0;
-            magicLove = 0;
+            monsterRevealTurns = 0;
+            magicDetectTurns = 0;
 
             fullyDead = false;
-            banishMan = 99;
+            banishedMonster = 99;
             deathState = 0;
 
             ourHero.obj_snd_move = content.Load<SoundEffect>("Sounds/PlayerMove");

@@ -503,14 +503,14 @@ namespace TaldaBex
                 }
             }
             // Monsters are ocasionally not aggressive for awhile
-            if (moves > curMoves && monsterLove > 0)
+            if (moves > curMoves && monsterRevealTurns > 0)
             {
-                monsterLove--;
+                monsterRevealTurns--;
             }
             // Sometimes Magic is not usable for awhile
-            if (moves > curMoves && magicLove > 0)
+            if (moves > curMoves && magicDetectTurns > 0)
             {
-                magicLove--;
+                magicDetectTurns--;
             }
 
             // Sometimes there are traps

@@ -379,8 +379,8 @@ namespace TaldaBex
                                 Deeper.ourHero.obj_start.X = int.Parse(reader.ReadLine());
                                 Deeper.ourHero.obj_start.Y = int.Parse(reader.ReadLine());
                                 Deeper.moves = int.Parse(reader.ReadLine());
-                                Deeper.monsterLove = int.Parse(reader.ReadLine());
-                                Deeper.magicLove = int.Parse(reader.ReadLine());
+                                Deeper.monsterRevealTurns = int.Parse(reader.ReadLine());
+                                Deeper.magicDetectTurns = int.Parse(reader.ReadLine());
                                 Deeper.identify = bool.Parse(reader.ReadLine());
                                 Deeper.grabDirection = bool.Parse(reader.ReadLine());
 

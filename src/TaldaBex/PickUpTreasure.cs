@@ -618,10 +618,10 @@ namespace TaldaBex
                         }
                         if (projectile.prj_distance % 5 == 0 && projectile.prj_name == "banish")
                         {
-                            if(banishMan != 99)
+                            if(banishedMonster != 99)
                             {
-                                monsters[banishMan].obj_alive = false;
-                                banishMan = 99;
+                                monsters[banishedMonster].obj_alive = false;
+                                banishedMonster = 99;
                             }
                         }
                         if (projectile.prj_name != "prize")

@@ -238,7 +238,7 @@ namespace TaldaBex
                         ticker = "This is a monster reveal scroll.";
                         HUD.OnScreenMessage.StartMessage(ticker, "High");
                         UpdateTicker(gameTime, ticker);
-                        monsterLove = random.Next(25,99) + 1;
+                        monsterRevealTurns = random.Next(25,99) + 1;
                     }
                     else
                     {
@@ -286,7 +286,7 @@ namespace TaldaBex
                         ticker = "You can sense that magic is near.";
                         HUD.OnScreenMessage.StartMessage(ticker, "High");
                         UpdateTicker(gameTime, ticker);
-                        magicLove = random.Next(25, 99) + 1;
+                        magicDetectTurns = random.Next(25, 99) + 1;
                     }
                     else
                     {
@@ -480,7 +480,7 @@ namespace TaldaBex
                         HUD.OnScreenMessage.StartMessage(ticker, "High");
                         UpdateTicker(gameTime, ticker);
                         Sound.banish.Play(option.opt_soundVolume, 0.0f, 0.0f);
-                        banishMan = banishWhich;
+                        banishedMonster = banishWhich;
                         bool deployAgain = false;
                         foreach (Projectile banishIt in mapProjectile)
                         {

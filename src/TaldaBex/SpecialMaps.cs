@@ -225,8 +225,8 @@ namespace TaldaBex
             exito = new Vector2(0, 0);
             ourHero.obj_start = new Vector2(0, 0);
             moves = 0;
-            monsterLove = 0;
-            magicLove = 0;
+            monsterRevealTurns = 0;
+            magicDetectTurns = 0;
             monsterProjectile = false;
             identify = false;
             grabDirection = false;

@@ -67,7 +67,7 @@ namespace TaldaBex
                     {
                         #region Banishment
                         case "Wand of Banishing":
-                            banishMan = adjacentMonster;
+                            banishedMonster = adjacentMonster;
                             Projectile projectileBanish;
                             bool projectileYetCreated = false;
                             ticker = "You have banished the " + monsters[adjacentMonster].obj_name + ".";
