@@ -334,6 +334,7 @@ namespace DungeonDeeper
                                             pj.prj_dieSides = monsters[i].obj_Weapon.wpn_damageDie;
                                             pj.prj_distance = 0;
                                             pj.prj_owner = monsters[i].obj_name;
+                                            pj.prj_attacker = monsters[i];
                                             pj.prj_direction = result;
                                             pj.prj_position = monsters[i].obj_position;
                                             pj.prj_interval = monsters[i].obj_Weapon.wpn_interval;

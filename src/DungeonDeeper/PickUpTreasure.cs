@@ -341,7 +341,8 @@ namespace DungeonDeeper
                                 attackneed = 20;
                             }
 
-                            if ((attackneed + (ourHero.obj_strength + ourHero.obj_Weapon.wpn_hitModifier) 
+                            GameObjectInit attacker = projectile.prj_attacker ?? ourHero;   // a shot loaded from a save does not say who fired it
+                            if ((attackneed + (attacker.obj_strength + attacker.obj_Weapon.wpn_hitModifier) 
                                 - ourHero.obj_strength - ourHero.obj_Armour.arm_basemod 
                                 - ourHero.obj_Armour.arm_modifier > 10) || attackneed == 20)
                             {

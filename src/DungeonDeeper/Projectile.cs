@@ -13,6 +13,7 @@ namespace DungeonDeeper
         public Vector2 prj_position;
         public string prj_direction;
         public string prj_owner;
+        internal GameObjectInit prj_attacker;
         public int prj_distance;
         public int prj_range;
         public int prj_dieNum;

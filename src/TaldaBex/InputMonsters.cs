@@ -377,6 +377,7 @@ namespace TaldaBex
                                                     Bullet.prj_dieSides = Thing.obj_Weapon.wpn_damageDie;
                                                     Bullet.prj_distance = 0;
                                                     Bullet.prj_owner = Thing.obj_name;
+                                                    Bullet.prj_attacker = Thing;
                                                     Bullet.prj_direction = direction;
                                                     Bullet.prj_position = Thing.obj_position;
                                                     Bullet.prj_interval = Thing.obj_Weapon.wpn_interval;

@@ -486,7 +486,8 @@ namespace TaldaBex
                                 if (projectile.prj_name == "fireball" || projectile.prj_name == "Magic Missile" || projectile.prj_name == "Tornado")
                                     hitRoll = 20;
 
-                                if (hitRoll + (ourHero.obj_strength + ourHero.obj_Weapon.wpn_hitModifier)
+                                GameObjectInit attacker = projectile.prj_attacker ?? ourHero;   // a shot loaded from a save does not say who fired it
+                                if (hitRoll + (attacker.obj_strength + attacker.obj_Weapon.wpn_hitModifier)
                                     - ourHero.obj_strength - ourHero.obj_Armour.arm_basemod - ourHero.obj_Armour.arm_modifier > 10 || hitRoll == 20)
                                 {
                                     if (projectile.prj_name == "web")

@@ -297,6 +297,33 @@ namespace DungeonDeeper.Tests
         }
 
         [Fact]
+        public void AMonstersMissileHitsTheHeroByTheMonstersStrengthAndNotTheHeros()
+        {
+            using (GameRun run = new GameRun())
+            {
+                Begin(run);
+                ToTutorial(run);
+                GameObjectInit thrower = Monsters(run)[1];
+                run.Call("CreateMonster", Now, thrower, 0, 34);
+                (thrower.obj_alive, thrower.obj_strength) = (true, 40);
+                Hero(run).obj_position = new Vector2(6, 6);
+                Hero(run).obj_health = 999;
+                Hero(run).obj_Armour.arm_basemod = 12;
+                for (int shot = 0; shot < 3; shot++)
+                {
+                    int health = Hero(run).obj_health;
+                    while (!Array.Exists(run.Get<Projectile[]>("mapProjectile"), p => p.prj_alive))
+                    {
+                        thrower.obj_position = new Vector2(9, 6);
+                        run.Call("InputMonsters", Now);
+                    }
+                    Settle(run);
+                    Assert.True(Hero(run).obj_health < health, "boulder " + shot + " hit");
+                }
+            }
+        }
+
+        [Fact]
         public void HeroWhoseHealthFallsToNothingStartsDying()
         {
             using (GameRun run = new GameRun())
