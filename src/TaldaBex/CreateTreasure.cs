@@ -253,6 +253,7 @@ namespace TaldaBex
             switch (armourType)
             {
                 default:
+                    Armour.arm_alive = false; // no armour of this type: none is made
                     break;
                 case 0://CynoMex Plate
                     Armour.arm_sprite = content.Load<Texture2D>("armour\\B.Knight Plate");
